@@ -1,0 +1,9 @@
+namespace ZalvoTia.gRPC.Data
+{
+    public enum JobOutcome
+    {
+        Success = 0,
+        Error = -1,
+        Cancelled = 1
+    }
+}

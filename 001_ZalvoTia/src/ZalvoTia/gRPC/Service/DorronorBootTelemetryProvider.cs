@@ -1,0 +1,6 @@
+namespace ZalvoTia.gRPC.Service {
+    public class DorronorBootTelemetryProvider
+    {
+        public const string ServiceName = "DorronorBootTelemetryProvider";
+    }
+}

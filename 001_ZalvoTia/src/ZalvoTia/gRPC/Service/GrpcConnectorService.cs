@@ -1,0 +1,7 @@
+namespace ZalvoTia.gRPC.Service
+{
+    public class GrpcConnectorService
+    {
+        public const string ServiceName = "RemoteConnectorService";
+    }
+}

@@ -1,0 +1,7 @@
+namespace ZalvoTia.gRPC.Service
+{
+    public class GrpcDownloaderService
+    {
+        public const string ServiceName = "DownloaderService";
+    }
+}

@@ -1,0 +1,8 @@
+namespace ZalvoTia.gRPC.Service
+{
+
+    public class GrpcHealthService
+    {
+        public const string ServiceName = "HealthService";
+    }
+}

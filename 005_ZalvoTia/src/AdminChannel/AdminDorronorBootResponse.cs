@@ -1,0 +1,6 @@
+namespace ZalvoTia.AdminChannel;
+
+/// <summary>
+/// Response to a Dorronor session boot request.
+/// </summary>
+public record AdminDorronorBootResponse();

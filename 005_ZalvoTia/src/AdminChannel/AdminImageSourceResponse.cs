@@ -1,0 +1,6 @@
+namespace ZalvoTia.AdminChannel;
+
+/// <summary>
+/// Response to an image source update request.
+/// </summary>
+public record AdminImageSourceResponse();

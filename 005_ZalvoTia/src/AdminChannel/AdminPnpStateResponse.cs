@@ -1,0 +1,6 @@
+/*
+ * Reports the Pnp state as a single flag, IsEnabled.
+ */
+namespace ZalvoTia.AdminChannel;
+
+public record AdminPnpStateResponse(bool IsEnabled);

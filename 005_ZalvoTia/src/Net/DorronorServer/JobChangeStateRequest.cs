@@ -1,0 +1,20 @@
+/*
+ * Request body pairing a job state with its meta, sent as state and meta; the parameterless
+ * constructor starts both at default or null.
+ */
+using System.Text.Json.Serialization;
+
+namespace ZalvoTia.Net.DorronorServer;
+
+public class JobChangeStateRequest(JobState state, JobMeta meta)
+{
+    public JobChangeStateRequest() : this(default!, null!)
+    {
+    }
+
+    [JsonPropertyName("state")]
+    public JobState State { get; private set; } = state;
+
+    [JsonPropertyName("meta")]
+    public JobMeta Meta { get; private set; } = meta;
+}

@@ -1,0 +1,17 @@
+/*
+ * One downloadable media file of a login screen or build, with its address, file name and hash.
+ */
+using System.Text.Json.Serialization;
+
+namespace ZalvoTia.Net.DorronorServer
+{
+    public class MediaItem
+    {
+        [JsonPropertyName("download_url")]
+        public string DownloadUrl { get; set; }
+        [JsonPropertyName("file_name")]
+        public string FileName { get; set; }
+        [JsonPropertyName("hash")]
+        public string Hash { get; set; }
+    }
+}

@@ -1,0 +1,15 @@
+/*
+ * Office id and name, with public setters so callers can also fill them directly.
+ */
+using System.Text.Json.Serialization;
+
+namespace ZalvoTia.Net.DorronorServer.Models;
+
+public class Office
+{
+    [JsonPropertyName("office_id")]
+    public int OfficeId { get; set; }
+
+    [JsonPropertyName("office_name")]
+    public string OfficeName { get; set; }
+}

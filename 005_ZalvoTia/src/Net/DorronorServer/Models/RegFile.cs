@@ -1,0 +1,19 @@
+/*
+ * File content sent together with an OS user name and password, read from the dic_os_user_* keys
+ * and read-only after deserialization.
+ */
+using System.Text.Json.Serialization;
+
+namespace ZalvoTia.Net.DorronorServer.Models;
+
+public class RegFile
+{
+    [JsonPropertyName("file_content")]
+    public string Content { get; private set; }
+
+    [JsonPropertyName("dic_os_user_name")]
+    public string Username { get; private set; }
+
+    [JsonPropertyName("dic_os_user_password")]
+    public string Password { get; private set; }
+}

@@ -1,0 +1,19 @@
+using System.Text.Json.Serialization;
+
+namespace ZalvoTia.Net.DorronorServer
+{
+    /// <summary>
+    /// Lists which organisation, offices and zones a restriction applies to, by id.
+    /// </summary>
+    public class RestrictionBinding
+    {
+        [JsonPropertyName("org_id")]
+        public int? OrgId { get; set; }
+
+        [JsonPropertyName("offices")]
+        public int[] Offices { get; set; }
+
+        [JsonPropertyName("zones")]
+        public int[] Zones { get; set; }
+    }
+}

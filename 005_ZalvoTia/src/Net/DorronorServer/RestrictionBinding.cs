@@ -1,0 +1,17 @@
+/*
+ * Body posted to bind a restriction file to an organization, offices and zones, all given by id.
+ */
+using System.Text.Json.Serialization;
+
+namespace ZalvoTia.Net.DorronorServer
+{
+    public class RestrictionBinding
+    {
+        [JsonPropertyName("org_id")]
+        public int? OrgId { get; set; }
+        [JsonPropertyName("offices")]
+        public int[] Offices { get; set; }
+        [JsonPropertyName("zones")]
+        public int[] Zones { get; set; }
+    }
+}

@@ -1,0 +1,69 @@
+using OpenTelemetry;
+using OpenTelemetry.Context.Propagation;
+using System.Collections.ObjectModel;
+using System.Diagnostics;
+
+namespace ZalvoTia.Observability
+{
+    /// <summary>
+    /// Lets System.Diagnostics propagation, such as HttpClient, use an OpenTelemetry text-map
+    /// propagator for both inject and extract.
+    /// </summary>
+    public sealed class OTelBridgePropagator(TextMapPropagator propagator) : DistributedContextPropagator
+    {
+        public override IReadOnlyCollection<string> Fields { get; } =
+            new ReadOnlyCollection<string>(propagator.Fields?.ToArray() ?? []);
+
+        private PropagationContext Extract(object carrier, PropagatorGetterCallback getter) =>
+            propagator.Extract(default, carrier, (c, n) =>
+            {
+                // The bridge getter can return one value or many; only the multi-value form is
+                // passed to the OpenTelemetry getter.
+                getter(c, n, out _, out var values);
+                return values;
+            });
+
+        public override IEnumerable<KeyValuePair<string, string?>>? ExtractBaggage(object? carrier, PropagatorGetterCallback? getter) =>
+            getter == null
+                ? null
+                : Extract(carrier, getter).Baggage.GetBaggage();
+
+        public override void ExtractTraceIdAndState(
+            object? carrier,
+            PropagatorGetterCallback? getter,
+            out string? traceParent,
+            out string? traceState)
+        {
+            traceParent = null;
+            traceState = null;
+            if (getter == null) return;
+
+            var ctx = Extract(carrier, getter);
+            // Only the Recorded flag is kept. Example: sampled gives "00-<traceid>-<spanid>-01".
+            var flags = ctx.ActivityContext.TraceFlags == ActivityTraceFlags.Recorded ? "01" : "00";
+            // When nothing is found, the default context gives all-zero trace and span ids in this
+            // string, not null.
+            traceParent = $"00-{ctx.ActivityContext.TraceId}-{ctx.ActivityContext.SpanId}-{flags}";
+            traceState = ctx.ActivityContext.TraceState;
+        }
+
+        public override void Inject(Activity? activity, object? carrier, PropagatorSetterCallback? setter)
+        {
+            if (setter == null) return;
+
+            Baggage? baggage = null;
+            if (activity != null)
+            {
+                // Activity baggage is merged over the ambient baggage, and the activity's values
+                // win for shared keys.
+                baggage = Baggage.Current.SetBaggage(activity.Baggage);
+            }
+
+            var ctx = new PropagationContext(
+                activity?.Context ?? default,
+                baggage ?? Baggage.Current);
+
+            propagator.Inject(ctx, carrier, setter.Invoke);
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZalvoTia.Utilities
+{
+    using System.Text.Json.Serialization;
+
+    [global::System.Text.Json.Serialization.JsonSerializableAttribute(typeof(global::SingleInstance.SingleInstanceArguments))]
+    internal partial class SingleInstanceJsonSerializerContext : global::System.Text.Json.Serialization.JsonSerializerContext
+    {
+    }
+}
