@@ -11,5 +11,7 @@ public enum ServerType
     DorronorBoot = 0,
     CCBoot = 1,
     CCU = 2,
-    Other = 3      // Другое
+    Other = 3,     // Другое
+    DDC = 4,
+    S3 = 5
 }

@@ -2,7 +2,6 @@
  * Defines positional records for admin events, each passing its subscription id to the shared
  * AdminEvent base so any event can be handled by subscription.
  */
-using Dorronor.Events;
 using System.Text.Json.Serialization;
 
 namespace ZalvoTia.AdminChannel;

@@ -58,6 +58,11 @@ public abstract class ApiClientBase : IDisposable
     public TokenState TokenState
     { get; private set; } = TokenState.Invalid;
 
+    /// <summary>
+    /// Scheme of the Authorization header that carries Token.
+    /// </summary>
+    public string AuthorizationTokenType { get; set; } = AuthorizationType.Token;
+
     public string Token
     {
         get => token;
@@ -118,17 +123,26 @@ public abstract class ApiClientBase : IDisposable
     }
 
     /// <summary>
+    /// Download file from specified url
+    /// and save it to specified savePath
+    /// </summary>
+    /// <remarks>
     /// Does not go through SendAsync, so BeforeSendAsync adds no credentials and fileUrl is used as
     /// given rather than joined to Endpoint. A failing status throws the same exception types as
     /// other requests, but with no body to parse.
-    /// </summary>
+    /// </remarks>
+    /// <param name="fileUrl">Url of the file</param>
+    /// <param name="savePath">Path to save file</param>
     public async Task DownloadFileAsync(string fileUrl, string savePath, CancellationToken cancellationToken)
     {
         var response = await httpClient.GetAsync(fileUrl, cancellationToken).ConfigureAwait(false);
         ensureSuccessStatusCode(response.IsSuccessStatusCode, response.StatusCode, null);
 
         cancellationToken.ThrowIfCancellationRequested();
-        using var fileStream = System.IO.File.OpenWrite(savePath);
+        // Create truncates an existing file, so a shorter download leaves no tail of the old one.
+        // The file is created before the body is read, so a cancel or failure during the copy can
+        // leave a partial file at savePath.
+        using var fileStream = System.IO.File.Create(savePath);
 
         cancellationToken.ThrowIfCancellationRequested();
         using var responseStream = await response.Content.ReadAsStreamAsync().ConfigureAwait(false);
@@ -179,9 +193,9 @@ public abstract class ApiClientBase : IDisposable
         return response_string;
     }
 
-    protected async Task<string> GetAsync(string relativeUrl, bool isAuthRequired = true, CancellationToken cancellationToken = default)
+    protected async Task<string> GetAsync(string endpoint, bool isAuthRequired = true, CancellationToken cancellationToken = default)
     {
-        var absoluteUrl = GetAbsoluteUrl(relativeUrl);
+        var absoluteUrl = GetAbsoluteUrl(endpoint);
 
         var request = new HttpRequestMessage(HttpMethod.Get, absoluteUrl);
 
@@ -193,66 +207,66 @@ public abstract class ApiClientBase : IDisposable
     /// All typed helpers follow this pattern: they fetch the body as a string through the untyped
     /// overload, then deserialize it as T.
     /// </summary>
-    protected async Task<T> GetAsync<T>(string relativeUrl, bool isAuthRequired = true, CancellationToken cancellationToken = default) where T : class
+    protected async Task<T> GetAsync<T>(string endpoint, bool isAuthRequired = true, CancellationToken cancellationToken = default) where T : class
     {
-        var response = await GetAsync(relativeUrl, isAuthRequired, cancellationToken).ConfigureAwait(false);
+        var response = await GetAsync(endpoint, isAuthRequired, cancellationToken).ConfigureAwait(false);
 
         cancellationToken.ThrowIfCancellationRequested();
         return DorronorJson.Deserialize<T>(response);
     }
 
-    protected async Task<string> PostAsync(string relativeUrl, HttpContent httpContent, bool isAuthRequired = true, CancellationToken cancellationToken = default)
+    protected async Task<string> PostAsync(string endpoint, HttpContent requestContent, bool isAuthRequired = true, CancellationToken cancellationToken = default)
     {
-        var absoluteUrl = GetAbsoluteUrl(relativeUrl);
+        var absoluteUrl = GetAbsoluteUrl(endpoint);
         var request = new HttpRequestMessage(HttpMethod.Post, absoluteUrl)
         {
-            Content = httpContent
+            Content = requestContent
         };
 
         cancellationToken.ThrowIfCancellationRequested();
         return await SendAsync(request, isAuthRequired, cancellationToken).ConfigureAwait(false);
     }
 
-    protected async Task<T> PostAsync<T>(string relativeUrl, HttpContent httpContent, bool isAuthRequired = true, CancellationToken cancellationToken = default) where T : class
+    protected async Task<T> PostAsync<T>(string endpoint, HttpContent requestContent, bool isAuthRequired = true, CancellationToken cancellationToken = default) where T : class
     {
-        var response = await PostAsync(relativeUrl, httpContent, isAuthRequired, cancellationToken).ConfigureAwait(false);
+        var response = await PostAsync(endpoint, requestContent, isAuthRequired, cancellationToken).ConfigureAwait(false);
 
         cancellationToken.ThrowIfCancellationRequested();
         return DorronorJson.Deserialize<T>(response);
     }
 
-    protected async Task<string> DeleteAsync(string relativeUrl, bool isAuthRequired = true, CancellationToken cancellationToken = default)
+    protected async Task<string> DeleteAsync(string endpoint, bool isAuthRequired = true, CancellationToken cancellationToken = default)
     {
-        var absoluteUrl = GetAbsoluteUrl(relativeUrl);
+        var absoluteUrl = GetAbsoluteUrl(endpoint);
         var request = new HttpRequestMessage(HttpMethod.Delete, absoluteUrl);
 
         cancellationToken.ThrowIfCancellationRequested();
         return await SendAsync(request, isAuthRequired, cancellationToken).ConfigureAwait(false);
     }
 
-    protected async Task<T> DeleteAsync<T>(string relativeUrl, bool isAuthRequired = true, CancellationToken cancellationToken = default) where T : class
+    protected async Task<T> DeleteAsync<T>(string endpoint, bool isAuthRequired = true, CancellationToken cancellationToken = default) where T : class
     {
-        var response = await DeleteAsync(relativeUrl, isAuthRequired, cancellationToken).ConfigureAwait(false);
+        var response = await DeleteAsync(endpoint, isAuthRequired, cancellationToken).ConfigureAwait(false);
 
         cancellationToken.ThrowIfCancellationRequested();
         return DorronorJson.Deserialize<T>(response);
     }
 
-    protected async Task<string> PatchAsync(string relativeUrl, HttpContent httpContent, bool isAuthRequired = true, CancellationToken cancellationToken = default)
+    protected async Task<string> PatchAsync(string endpoint, HttpContent requestContent, bool isAuthRequired = true, CancellationToken cancellationToken = default)
     {
-        var absoluteUrl = GetAbsoluteUrl(relativeUrl);
+        var absoluteUrl = GetAbsoluteUrl(endpoint);
         var request = new HttpRequestMessage(new HttpMethod("PATCH"), absoluteUrl)
         {
-            Content = httpContent
+            Content = requestContent
         };
 
         cancellationToken.ThrowIfCancellationRequested();
         return await SendAsync(request, isAuthRequired, cancellationToken).ConfigureAwait(false);
     }
 
-    protected async Task<T> PatchAsync<T>(string relativeUrl, HttpContent httpContent, bool isAuthRequired = true, CancellationToken cancellationToken = default) where T : class
+    protected async Task<T> PatchAsync<T>(string endpoint, HttpContent requestContent, bool isAuthRequired = true, CancellationToken cancellationToken = default) where T : class
     {
-        var response = await PatchAsync(relativeUrl, httpContent, isAuthRequired, cancellationToken).ConfigureAwait(false);
+        var response = await PatchAsync(endpoint, requestContent, isAuthRequired, cancellationToken).ConfigureAwait(false);
 
         cancellationToken.ThrowIfCancellationRequested();
         return DorronorJson.Deserialize<T>(response);
@@ -269,7 +283,7 @@ public abstract class ApiClientBase : IDisposable
             if (!string.IsNullOrEmpty(Token))
             {
 #pragma warning disable CA1416 // Validate platform compatibility
-                request.Headers.Authorization = new AuthenticationHeaderValue(AuthorizationType.Token, Token);
+                request.Headers.Authorization = new AuthenticationHeaderValue(AuthorizationTokenType, Token);
 #pragma warning restore CA1416 // Validate platform compatibility
             }
             else if (!string.IsNullOrEmpty(ApiKey))
@@ -286,7 +300,7 @@ public abstract class ApiClientBase : IDisposable
 
     protected string GetAbsoluteUrl(string relativeUrl, params object[] args)
     {
-        return Endpoint + string.Format(relativeUrl, args);
+        return Endpoint?.ToString() + string.Format(relativeUrl, args);
     }
 
     /// <summary>
@@ -301,7 +315,17 @@ public abstract class ApiClientBase : IDisposable
         {
             if (statusCode == HttpStatusCode.Unauthorized || statusCode == HttpStatusCode.Forbidden)
             {
-                var error = DorronorJson.Deserialize<Error>(content);
+                // A body that is not JSON, such as a proxy's HTML page, counts as no parsed error.
+                Error error;
+                try
+                {
+                    error = DorronorJson.Deserialize<Error>(content);
+                }
+                catch (JsonException)
+                {
+                    error = null;
+                }
+
                 if (error?.Code == ErrorCode.InvalidTokenError)
                 {
                     TokenState = TokenState.Invalid;

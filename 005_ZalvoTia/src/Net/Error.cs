@@ -6,13 +6,16 @@ using System.Text.Json.Serialization;
 
 namespace ZalvoTia.Net;
 
+/// <summary>
+/// Error body the server returns on failed requests.
+/// </summary>
 public class Error
 {
     [JsonPropertyName("code")]
-    public ErrorCode Code { get; private set; }
+    public ErrorCode Code { get; init; }
 
     [JsonPropertyName("detail")]
-    public string ErrorMessage { get; private set; }
+    public string ErrorMessage { get; init; }
 
     public override string ToString()
     {

@@ -14,10 +14,15 @@ namespace ZalvoTia.Pipes;
 public class MessagePipeClient : IDisposable
 {
     private readonly NamedPipeClientStream _pipeClient;
+    /// <summary>
+    /// Lets only one write and flush run at a time, so concurrent sends do not interleave their
+    /// bytes.
+    /// </summary>
     private readonly SemaphoreSlim _writeSemaphore = new(1, 1);
 
     public MessagePipeClient(IOptions<MessagePipeClientOptions> options)
     {
+        // "." means the pipe server runs on the local machine.
         _pipeClient = new NamedPipeClientStream(
             ".",
             options.Value.PipeName,

@@ -12,5 +12,8 @@ public class MessagePipeClientOptions
 
     public PipeDirection PipeDirection { get; set; } = PipeDirection.InOut;
 
+    /// <summary>
+    /// Asynchronous lets the awaited pipe calls run as true async I/O.
+    /// </summary>
     public PipeOptions PipeOptions { get; set; } = PipeOptions.Asynchronous;
 }

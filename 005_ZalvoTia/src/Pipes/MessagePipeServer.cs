@@ -25,6 +25,9 @@ public class MessagePipeServer
         await _pipeServer.StartAsync(stream => CreateAndConfigureService(stream, cancellationToken), cancellationToken);
     }
 
+    /// <summary>
+    /// Reads messages from one connection until cancellation or until the client disconnects.
+    /// </summary>
     private async Task CreateAndConfigureService(PipeStream stream, CancellationToken cancellationToken)
     {
         const int messageChunkSize = 4096;

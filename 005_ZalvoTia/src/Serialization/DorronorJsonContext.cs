@@ -26,8 +26,11 @@ using System.Text.Json.Serialization;
 // because each root shape needs its own entry. The two Office types share a simple name, so
 // TypeInfoPropertyName gives them distinct generated properties; without it the generated names
 // would collide. JsonElement covers payloads read without a fixed model.
+//Error responses
 [JsonSerializable(typeof(Error))]
 [JsonSerializable(typeof(ErrorDescription))]
+
+//Server Request/Response
 [JsonSerializable(typeof(AuthRequest))]
 [JsonSerializable(typeof(AuthResponse))]
 [JsonSerializable(typeof(OrganizationResponse))]
@@ -54,15 +57,23 @@ using System.Text.Json.Serialization;
 [JsonSerializable(typeof(OrderMeta))]
 [JsonSerializable(typeof(JobChangeStateRequest))]
 [JsonSerializable(typeof(JobMeta))]
+
+//Portal Server Request/Response
 [JsonSerializable(typeof(Bundle))]
 [JsonSerializable(typeof(SetupInfo))]
+
+//Update Server Request/Response
 [JsonSerializable(typeof(Branch))]
 [JsonSerializable(typeof(List<Branch>))]
 [JsonSerializable(typeof(Release))]
 [JsonSerializable(typeof(List<Release>))]
 [JsonSerializable(typeof(Torrent))]
+
+//Utilities
 [JsonSerializable(typeof(StartupArgs))]
 [JsonSerializable(typeof(JsonElement))]
+
+//Workstation Boot Server - Request/Response
 [JsonSerializable(typeof(WorkstationBootSettings))]
 [JsonSerializable(typeof(WorkstationBootDhcpSettings))]
 [JsonSerializable(typeof(ZalvoTia.Net.DorronorServer.Models.Office), TypeInfoPropertyName = "DorronorServerModelsOffice")]

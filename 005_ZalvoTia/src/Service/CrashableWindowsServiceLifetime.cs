@@ -1,3 +1,9 @@
+/*
+ * When the process runs as a Windows service, replaces the host lifetime with one that can end the
+ * process with a nonzero exit code. The service control manager then sees a failure and can apply
+ * its restart settings. The same registration adds event log logging, whose source name defaults
+ * to the application name if none is configured. Outside a service, nothing is registered.
+ */
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Hosting;
 using Microsoft.Extensions.Hosting.WindowsServices;
@@ -52,8 +58,9 @@ public class CrashableWindowsServiceLifetime : WindowsServiceLifetime
             _logger.LogWarning("Shutting down ungracefully to allow SCM restart us");
             // Starts host shutdown; ApplicationStopped firing later releases the wait below.
             _hostApplicationLifetime.StopApplication();
-            // the above is async, so we wait until the application is stopped, otherwise we might kill the process before the handler is done
-            _shutdownComplete.Wait();
+            // the above is async, so we wait until the application is stopped, otherwise we might kill the process before the handler is done;
+            // the wait is bounded at five seconds, after which the process exits anyway.
+            _shutdownComplete.Wait(TimeSpan.FromSeconds(5));
             // Environment.Exit does not return, so base.OnStop runs only on the graceful path.
             Environment.Exit(ExitCode);
         }

@@ -57,7 +57,7 @@ public interface IInstallerUpdateExecutor
         CancellationToken cancellationToken);
 }
 
-public interface IInstallerUpdateCoordinator : IInstallerUpdateMonitor, IInstallerUpdateExecutor
+public interface IInstallerUpdateCoordinator : IInstallerUpdateMonitor, IInstallerUpdateExecutor, IInstallerUpdateRemoteMetadataProvider
 {
     Task CleanupIfUpdatedAsync(CancellationToken cancellationToken);
 

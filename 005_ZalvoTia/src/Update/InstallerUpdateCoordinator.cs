@@ -562,7 +562,7 @@ public sealed class InstallerUpdateCoordinator : IInstallerUpdateCoordinator, II
 			return UpdateCandidateEvaluation.Equivalent;
 		}
 
-		if (downloadCondition == InstallerUpdateDownloadCondition.Any)
+		if (downloadCondition == InstallerUpdateDownloadCondition.DifferentVersion)
 		{
 			return UpdateCandidateEvaluation.Eligible;
 		}

@@ -7,6 +7,11 @@ using System.Text.Json.Serialization;
 
 namespace ZalvoTia.Update;
 
+[JsonSerializable(typeof(InstallerUpdateState))]
+internal sealed partial class InstallerUpdateJsonContext : JsonSerializerContext
+{
+}
+
 internal sealed class InstallerUpdateState
 {
     public InstallerUpdateState()

@@ -5,6 +5,10 @@ namespace ZalvoTia.Update
     /// <summary>
     /// /package/search 璇锋眰浣搳srequestBody
     /// </summary>
+    /// <remarks>
+    /// Body posted to manifestSearch; CreateManifestSearchRequest builds it with a single
+    /// exact-match filter.
+    /// </remarks>
     public class ManifestSearchRequest
     {
         /// <summary>

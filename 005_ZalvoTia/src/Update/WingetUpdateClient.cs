@@ -77,28 +77,6 @@ namespace ZalvoTia.Update
         public string Architecture { get; set; }
     }
 
-    /// <summary>
-    /// Body posted to manifestSearch; CreateManifestSearchRequest builds it with a single
-    /// exact-match filter.
-    /// </summary>
-    internal sealed class ManifestSearchRequest
-    {
-        public bool FetchAllManifests { get; set; }
-        public List<SearchRequestInclusion> Filters { get; set; }
-    }
-
-    internal sealed class SearchRequestInclusion
-    {
-        public string PackageMatchField { get; set; }
-        public SearchRequestMatch RequestMatch { get; set; }
-    }
-
-    internal sealed class SearchRequestMatch
-    {
-        public string KeyWord { get; set; }
-        public string MatchType { get; set; }
-    }
-
     public sealed class WingetUpdateClient : IInstallerUpdateClientWithMetadata
     {
         private readonly HttpClient _httpClient;

@@ -196,7 +196,7 @@ public class ServiceControl : BackgroundService
             // 250 ms past the timeout.
             if (DateTime.UtcNow - startUtc > timeout)
             {
-                throw new TimeoutException($"Failed to wait for '{controller.ServiceName}' to change status to '{desiredStatus}'.");
+                throw new System.TimeoutException($"Failed to wait for '{controller.ServiceName}' to change status to '{desiredStatus}'.");
             }
             await Task.Delay(250, cancellationToken).ConfigureAwait(false);
             controller.Refresh();

@@ -499,7 +499,7 @@ namespace ZalvoTia.Net.DorronorServer
         {
             // The json text is sent exactly as given; nothing here serializes or validates it.
             var content = new StringContent(json, Encoding.UTF8, JsonContentType);
-            await PostAsync("/api/v2/me/report/", content, true, cancellationToken).ConfigureAwait(false);
+            await PostAsync("api/v2/me/report/", content, true, cancellationToken).ConfigureAwait(false);
         }
 
         public async Task<RestrictFile[]> GetAllWorkstationRestrictionFilesAsync(CancellationToken cancellationToken = default)

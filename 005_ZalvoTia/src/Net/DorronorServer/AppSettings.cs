@@ -6,6 +6,9 @@ using System.Text.Json.Serialization;
 
 namespace ZalvoTia.Net.DorronorServer
 {
+    /// <summary>
+    /// Config and Organization have no fixed shape and are read as untyped objects.
+    /// </summary>
     public class AppSettings
     {
         public object Config { get; set; }

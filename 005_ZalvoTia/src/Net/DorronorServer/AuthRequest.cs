@@ -6,6 +6,10 @@ using System.Text.Json.Serialization;
 
 namespace ZalvoTia.Net.DorronorServer
 {
+    /// <summary>
+    /// Login body sent to the server; the username goes out under the JSON key "login", not
+    /// "username".
+    /// </summary>
     public class AuthRequest
     {
         [JsonPropertyName("login")]

@@ -5,6 +5,9 @@ using System.Text.Json.Serialization;
 
 namespace ZalvoTia.Net.DorronorServer
 {
+    /// <summary>
+    /// Represents the response received from an authentication request.
+    /// </summary>
     public class AuthResponse
     {
         [JsonPropertyName("token")]

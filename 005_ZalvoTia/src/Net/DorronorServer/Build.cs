@@ -8,6 +8,10 @@ namespace ZalvoTia.Net.DorronorServer
 {
     public class Build
     {
+        /// <summary>
+        /// A field, not a property, so JsonInclude makes the serializer read and write it.
+        /// </summary>
+        [JsonInclude]
         [JsonPropertyName("magnet_uri")]
         public string MagnetUrl;
 

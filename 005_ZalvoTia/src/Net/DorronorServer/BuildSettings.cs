@@ -6,6 +6,9 @@ using System.Text.Json.Serialization;
 
 namespace ZalvoTia.Net.DorronorServer
 {
+    /// <summary>
+    /// Response of the application build "current" endpoints.
+    /// </summary>
     public class BuildSettings
     {
         [JsonPropertyName("build")]

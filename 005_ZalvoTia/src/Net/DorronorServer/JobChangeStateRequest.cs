@@ -6,6 +6,9 @@ using System.Text.Json.Serialization;
 
 namespace ZalvoTia.Net.DorronorServer;
 
+/// <summary>
+/// Request body for a job state change; State and Meta can only be set through the constructor.
+/// </summary>
 public class JobChangeStateRequest(JobState state, JobMeta meta)
 {
     public JobChangeStateRequest() : this(default!, null!)

@@ -7,6 +7,7 @@ namespace ZalvoTia.Net.DorronorServer;
 
 public class JobMeta
 {
+    [JsonInclude]
     [JsonPropertyName("pages_printed")]
     public int PagesPrinted = 0;
 
@@ -14,6 +15,11 @@ public class JobMeta
     {
     }
 
+    /// <summary>
+    /// JobMeta, used with job/change_state
+    /// </summary>
+    /// <param name="pagesPrinted">Parameter is optional and should be used with the &quot;completed&quot; state.
+    /// If this parameter is passed in a small array, the cost will be deducted from the user&apos;s wallet.</param>
     public JobMeta(int pagesPrinted = 0)
     {
         PagesPrinted = pagesPrinted;

@@ -7,6 +7,9 @@ using ZalvoTia.Utilities;
 
 namespace ZalvoTia.Net.DorronorServer;
 
+/// <summary>
+/// Office id plus its desktop manifest text as returned by the server.
+/// </summary>
 public class MeOfficeResponse
 {
     [JsonPropertyName("id")]

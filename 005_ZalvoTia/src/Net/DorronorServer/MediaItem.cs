@@ -5,6 +5,9 @@ using System.Text.Json.Serialization;
 
 namespace ZalvoTia.Net.DorronorServer
 {
+    /// <summary>
+    /// Download location, file name and hash of a media file, as named in the server's JSON.
+    /// </summary>
     public class MediaItem
     {
         [JsonPropertyName("download_url")]

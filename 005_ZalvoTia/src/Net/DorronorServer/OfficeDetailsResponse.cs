@@ -7,6 +7,9 @@ using ZalvoTia.Utilities;
 
 namespace ZalvoTia.Net.DorronorServer;
 
+/// <summary>
+/// Represents the response containing office details.
+/// </summary>
 public class OfficeDetailsResponse
 {
     [JsonPropertyName("dic_office_id")]

@@ -6,6 +6,9 @@ using System.Text.Json.Serialization;
 
 namespace ZalvoTia.Net.DorronorServer;
 
+/// <summary>
+/// Data for creating an order in the dorronor server
+/// </summary>
 public class OrderMeta(string filePath, string macAddress)
 {
     public OrderMeta() : this(null!, null!)

@@ -8,6 +8,10 @@ namespace ZalvoTia.Net.DorronorServer
 {
     public class Organization : RestrictableEntity
     {
+        /// <summary>
+        /// Id starts at 1 so an organisation built in code has a non-zero id; JSON with an "id"
+        /// field overwrites it.
+        /// </summary>
         public Organization()
         {
             Id = 1;

@@ -5,6 +5,9 @@ using System.Text.Json.Serialization;
 
 namespace ZalvoTia.Net.DorronorServer
 {
+    /// <summary>
+    /// Wrapper for the server reply, which nests the organisation under the "org" key.
+    /// </summary>
     public class OrganizationResponse
     {
         [JsonPropertyName("org")]

@@ -6,6 +6,10 @@ using System.Text.Json.Serialization;
 
 namespace ZalvoTia.Net.DorronorServer
 {
+    /// <summary>
+    /// Describes a restriction file to download from Url; HashMD5 lets the download be checked
+    /// against the expected content.
+    /// </summary>
     public class RestrictFile
     {
         [JsonPropertyName("id")]

@@ -5,6 +5,9 @@ using System.Text.Json.Serialization;
 
 namespace ZalvoTia.Net.DorronorServer
 {
+    /// <summary>
+    /// Lists which organisation, offices and zones a restriction applies to, by id.
+    /// </summary>
     public class RestrictionBinding
     {
         [JsonPropertyName("org_id")]

@@ -5,14 +5,17 @@ using System.Text.Json.Serialization;
 
 namespace ZalvoTia.Net.DorronorServer;
 
+/// <summary>
+/// Tariff id is a string here, unlike the integer ids of other models.
+/// </summary>
 public class Tariff
 {
     [JsonPropertyName("id")]
-    public string Id { get; private set; }
+    public string Id { get; init; }
 
     [JsonPropertyName("name")]
-    public string Name { get; private set; }
+    public string Name { get; init; }
 
     [JsonPropertyName("price_per_page")]
-    public double PricePerPage { get; private set; }
+    public double PricePerPage { get; init; }
 }

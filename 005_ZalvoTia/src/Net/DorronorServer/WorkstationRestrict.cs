@@ -6,8 +6,11 @@ using ZalvoTia.Net.DorronorServer.Models;
 
 namespace ZalvoTia.Net.DorronorServer;
 
+/// <summary>
+/// Wraps the restriction file assigned to a workstation, under the JSON key "file".
+/// </summary>
 public class WorkstationRestrict
 {
     [JsonPropertyName("file")]
-    public RestrictFile RestrictFile { get; private set; }
+    public RestrictFile RestrictFile { get; init; }
 }

@@ -10,13 +10,25 @@ using System.Threading;
 using System.Threading.Tasks;
 namespace ZalvoTia.Net.PortalServer
 {
+    /// <summary>
+    /// Client for the portal server; relative paths are resolved against Endpoint.
+    /// </summary>
     public sealed class ApiClient : ApiClientBase, IDisposable
     {
+        /// <summary>
+        /// Root of the api endpoint
+        /// </summary>
+        /// <param name="endpoint">Root of the api endpoint</param>
         public ApiClient(Uri endpoint)
         {
             Endpoint = endpoint;
         }
 
+        /// <summary>
+        /// Root of the api endpoint
+        /// </summary>
+        /// <param name="httpClient">Http Client</param>
+        /// <param name="endpoint">Root of the api endpoint</param>
         public ApiClient(HttpClient httpClient, Uri endpoint)
             : base(httpClient)
         {

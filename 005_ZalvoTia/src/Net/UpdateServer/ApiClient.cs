@@ -13,6 +13,10 @@ using System.Threading.Tasks;
 
 namespace ZalvoTia.Net.UpdateServer
 {
+    /// <summary>
+    /// Client for the update server; every request, including ones marked as needing no auth, needs
+    /// an API key.
+    /// </summary>
     public sealed class ApiClient : ApiClientBase
     {
         public static class Endpoints

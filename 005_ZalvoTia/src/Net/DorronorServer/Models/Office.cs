@@ -5,6 +5,9 @@ using System.Text.Json.Serialization;
 
 namespace ZalvoTia.Net.DorronorServer.Models;
 
+/// <summary>
+/// Plain office pair with no JSON names; separate from the Office model in the other namespace.
+/// </summary>
 public class Office
 {
     [JsonPropertyName("office_id")]

@@ -9,11 +9,11 @@ namespace ZalvoTia.Net.DorronorServer.Models;
 public class RegFile
 {
     [JsonPropertyName("file_content")]
-    public string Content { get; private set; }
+    public string Content { get; init; }
 
     [JsonPropertyName("dic_os_user_name")]
-    public string Username { get; private set; }
+    public string Username { get; init; }
 
     [JsonPropertyName("dic_os_user_password")]
-    public string Password { get; private set; }
+    public string Password { get; init; }
 }
