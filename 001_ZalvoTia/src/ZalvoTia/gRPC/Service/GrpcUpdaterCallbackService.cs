@@ -31,7 +31,9 @@ namespace ZalvoTia.gRPC.Service {
         }
 
         public override Task<UpdateResponse> SetUpdateState(UpdateRequest request, ServerCallContext context) {
-            return base.SetUpdateState(request, context);
+            var state = (ZalvoTia.gRPC.Data.UpdateState)request.UpdateState;
+            serviceCallback.SetUpdateState(new ZalvoTia.gRPC.Data.Update(request.TorrentFilePath, request.SavePath, state), state);
+            return Task.FromResult(new UpdateResponse());
         }
     }
 }

@@ -7,7 +7,7 @@ namespace ZalvoTia.gRPC.Service {
         void ClientConnected(string endpoint);
         void ClientDisconnected(string endpoint);
         void AcceptExecution(string executionId, int processId);
-        Task<string> LockUpdateResourcesAsync(Update update, string clientEndpoint);
-        Task UnlockUpdateResourcesAsync(Update update, string clientEndpoint);
+        Task<string> LockUpdateResourcesAsync(Data.Update update, string clientEndpoint);
+        Task UnlockUpdateResourcesAsync(Data.Update update, string clientEndpoint);
     }
 }
