@@ -1,7 +1,7 @@
 /*
  * Announces the gRPC endpoint on the local network when the host starts: it registers one
- * advertisement, starts listening in the background, then awaits one announcement. Stopping does
- * nothing.
+ * advertisement, starts listening in the background, then starts the announcement loop. Both run
+ * on the service's own lifetime token, which stopping cancels.
  */
 using ZalvoTia.Extensions;
 using ZalvoTia.Net.Discovery;
@@ -19,16 +19,22 @@ public class ServiceApp : IHostedService
         _advertisementService = advertisementService;
     }
 
+    /// <summary>
+    /// The host disposes the StartAsync token once start completes, so the loops use this one.
+    /// </summary>
+    private readonly CancellationTokenSource _lifetime = new();
+
     public async Task StartAsync(CancellationToken cancellationToken)
     {
         _advertisementService.AddAdvertisement(new Advertisement("DisklessUpdater", Program.GrpcPort, "http"));
         // Listening is not awaited, so host startup continues while it runs.
-        _advertisementService.ListenAsync(cancellationToken).Forget();
-        await _advertisementService.AnnounceAsync(cancellationToken);
+        _advertisementService.ListenAsync(_lifetime.Token).Forget();
+        await _advertisementService.AnnounceAsync(_lifetime.Token);
     }
 
     public async Task StopAsync(CancellationToken cancellationToken)
     {
+        _lifetime.Cancel();
         await Task.CompletedTask;
     }
 }
