@@ -155,6 +155,9 @@ namespace MideRel.UI.Views
             
             DataContext = vm;
             InitializeComponent();
+            // The icon is created here, not when the window first shows, so it is in the tray
+            // even when the app starts hidden.
+            Tray.ForceCreate(false);
         }
 
         private void Window_Closing(object? sender, System.ComponentModel.CancelEventArgs e)

@@ -304,8 +304,9 @@ public class MainViewModel : ObservableObject
     private ImageViewModel AddImage()
     {
         var imageLogger = _loggerFactory.CreateLogger<ImageViewModel>();
+        // The same rule as the ClientDiskLetter setter, so "E" enables no image here either.
         var imageVm = new ImageViewModel(imageLogger, _appOptions,
-            !string.IsNullOrEmpty(ClientDiskLetter), _settingsStorage.ManifestPath);
+            ClientDiskLetter is not null && Path.IsPathRooted(ClientDiskLetter), _settingsStorage.ManifestPath);
         imageVm.DeleteRequested += OnDeleteImage;
         imageVm.ApplyStateUpdated += OnApplyStateUpdated;
         imageVm.SaveSettingsRequested += OnSaveSettingsRequested;
@@ -533,8 +534,8 @@ public class MainViewModel : ObservableObject
             return;
         }
 
-        // Compares a fresh snapshot with the baseline using the record's generated equality; the
-        // whole check is skipped while loading.
+        // Compares a fresh snapshot with the baseline, the images by value; the whole check is
+        // skipped while loading.
         var current = CreateSignatureFromCurrent();
         IsDirty = !_lastSavedSignature.Equals(current);
     }
@@ -549,5 +550,22 @@ public class MainViewModel : ObservableObject
         ServerType? ServerType,
         Image[] Images,
         string? Server,
-        string? ApiKey);
+        string? ApiKey)
+    {
+        /// <summary>
+        /// The generated equality would compare the image arrays by reference, so an undone edit
+        /// would never clear IsDirty.
+        /// </summary>
+        public virtual bool Equals(SettingsSignature? other) =>
+            other is not null &&
+            ContentDisk == other.ContentDisk &&
+            ClientDiskLetter == other.ClientDiskLetter &&
+            ServerType == other.ServerType &&
+            Images.SequenceEqual(other.Images) &&
+            Server == other.Server &&
+            ApiKey == other.ApiKey;
+
+        public override int GetHashCode() =>
+            HashCode.Combine(ContentDisk, ClientDiskLetter, ServerType, Images.Length, Server, ApiKey);
+    }
 }
