@@ -188,6 +188,9 @@ public static class StandInServer
             Find(context, state) is { } restriction ? Results.Json(Describe(context, restriction)) : Error(404, "Not found.")));
         MapAuthorized("GET", "restrictions/{id:int}/content/", (context, _) => Task.FromResult(
             Find(context, state) is { } restriction ? Results.Bytes(restriction.Content, "text/plain") : Error(404, "Not found.")));
+        // The file's download address, which needs no credentials.
+        app.MapGet("media/restrictions/{id:int}", (HttpContext context) =>
+            Find(context, state) is { } restriction ? Results.Bytes(restriction.Content, "application/octet-stream") : Error(404, "Not found."));
         MapAuthorized("POST", "restrictions/{id:int}/bind/", async (context, _) =>
         {
             if (Find(context, state) is not { } restriction)
@@ -272,7 +275,7 @@ public static class StandInServer
         ["id"] = restriction.Id,
         ["name"] = restriction.Name,
         ["hash_md5"] = Convert.ToHexString(MD5.HashData(restriction.Content)).ToLowerInvariant(),
-        ["url"] = $"{context.Request.Scheme}://{context.Request.Host}/restrictions/{restriction.Id}/content/",
+        ["url"] = $"{context.Request.Scheme}://{context.Request.Host}/media/restrictions/{restriction.Id}",
         ["force_apply"] = false,
         ["permanent"] = false,
     };
