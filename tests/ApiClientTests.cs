@@ -218,7 +218,8 @@ public class ApiClientTests : IAsyncLifetime
         using var client = Dorronor();
         client.ApiKey = "office-key-5";
         var file = await client.CreateRestrictFileAsync("big.txt", new MemoryStream(new byte[200_000]));
-        var reports = new List<float>();
+        // Intermediate reports arrive through Progress<T> on the thread pool, possibly late.
+        var reports = new System.Collections.Concurrent.ConcurrentBag<float>();
         using var destination = new MemoryStream();
         await new HttpClient().DownloadAsync(file.Url, destination, new SyncProgress(reports.Add));
         Assert.Contains(1f, reports);
