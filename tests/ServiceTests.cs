@@ -191,9 +191,7 @@ public class CacheUpdateTests : IAsyncLifetime
     [Fact]
     public async Task SavedSettingsResumeOfficeSyncOnTheDisk()
     {
-        var states = new ConcurrentQueue<(bool, bool)>();
         var cacheUpdate = Start("office-key-5", SyncTool());
-        cacheUpdate.StateChanged += (_, e) => states.Enqueue((e.IsEnabled, e.IsUpdateRunning));
 
         var registry = Path.Combine(_disk, "DORRONOR", "Talriren", "registry.json");
         await Until(() => File.Exists(registry) && !cacheUpdate.IsUpdateRunning);
@@ -202,6 +200,13 @@ public class CacheUpdateTests : IAsyncLifetime
         // The office info was read with the Key header: what failed after it is only the registry write.
         await Until(() => _logs.Messages.Any(m => m.StartsWith("Failed to save office info to registry")));
         Assert.DoesNotContain(_logs.Messages, m => m.Contains("lack of rights") || m.Contains("empty office info"));
+
+        // Enabling again restarts sync: a pass reports running, then done.
+        var states = new ConcurrentQueue<(bool, bool)>();
+        cacheUpdate.StateChanged += (_, e) => states.Enqueue((e.IsEnabled, e.IsUpdateRunning));
+        Assert.True((await cacheUpdate.EnableAsync(new CacheUpdateStartRequest(_disk, _standIn.Endpoint.ToString(), "office-key-5"))).Success);
+        await Until(() => states.Count >= 2);
+        Assert.Equal([(true, true), (true, false)], states.Take(2));
 
         var refused = await cacheUpdate.EnableAsync(new CacheUpdateStartRequest(_disk, "server.local", "office-key-5"));
         Assert.Equal("The server address is not a valid URI.", refused.ErrorMessage);
