@@ -48,7 +48,6 @@ public static class StandInServer
         public JsonObject Data { get; } = data;
         public ConcurrentDictionary<string, string> Tokens { get; } = new();
         public ConcurrentDictionary<int, Restriction> Restrictions { get; } = new();
-        public ConcurrentBag<string> Reports { get; } = [];
         private int _lastId;
         public int NextId() => Interlocked.Increment(ref _lastId);
 
@@ -159,11 +158,7 @@ public static class StandInServer
 
         MapAuthorized("GET", "applications_builds/login_screen/medias/", (_, _) => Task.FromResult(Results.Json(state.Data["login_screen_medias"])));
         MapAuthorized("GET", "api/v2/me/regfiles/", (_, office) => Task.FromResult(Results.Json(office["regfiles"] ?? new JsonArray())));
-        MapAuthorized("POST", "api/v2/me/report/", async (context, _) =>
-        {
-            state.Reports.Add(await new StreamReader(context.Request.Body).ReadToEndAsync());
-            return Results.Json(new JsonObject(), statusCode: 201);
-        });
+        MapAuthorized("POST", "api/v2/me/report/", (_, _) => Task.FromResult(Results.Json(new JsonObject(), statusCode: 201)));
 
         MapAuthorized("GET", "restrictions/", (context, _) =>
             Task.FromResult(Results.Json(state.Restrictions.Values.OrderBy(r => r.Id).Select(r => Describe(context, r)))));
@@ -293,15 +288,17 @@ public static class StandInServer
         app.MapGet("workstation_boot/info/", (HttpRequest request) => OfficeByKey(request) is { } office
             ? Results.Json(new JsonObject { ["office_id"] = (int)office["id"]!, ["office_name"] = (string?)office["name"] })
             : Error(403, "Invalid API key.", InvalidKeyCode));
-        app.MapGet("workstation_boot/settings/", (HttpRequest request) => OfficeByKey(request) is { } office
-            ? Results.Json(office["workstation_boot_settings"]!.DeepClone().AsObject().Also(s => s["office_api_key"] = (string?)office["api_key"]))
-            : Error(403, "Invalid API key.", InvalidKeyCode));
-    }
+        app.MapGet("workstation_boot/settings/", (HttpRequest request) =>
+        {
+            if (OfficeByKey(request) is not { } office)
+            {
+                return Error(403, "Invalid API key.", InvalidKeyCode);
+            }
 
-    private static JsonObject Also(this JsonObject node, Action<JsonObject> change)
-    {
-        change(node);
-        return node;
+            var settings = office["workstation_boot_settings"]!.DeepClone().AsObject();
+            settings["office_api_key"] = (string?)office["api_key"];
+            return Results.Json(settings);
+        });
     }
 
     private static void MapPortalAndUpdateServer(WebApplication app, State state)

@@ -17,8 +17,7 @@ public static class OpenTelemetryExtensions
             .WithMetrics(metrics => metrics
                 .AddMeter(CacheMetric.MeterName)
                 // Resolving it here creates the singleton's gauges when the meter provider starts.
-                .AddInstrumentation(sp => sp.GetRequiredService<CacheMetric>()))
-            .WithTracing(_ => { });
+                .AddInstrumentation(sp => sp.GetRequiredService<CacheMetric>()));
         return builder;
     }
 }
