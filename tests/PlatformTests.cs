@@ -1,10 +1,14 @@
 using System.Diagnostics;
+using System.Net.NetworkInformation;
 using System.Security.Cryptography;
 using System.Text;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Hosting;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Hosting;
 using Microsoft.Extensions.Logging;
+using ZalvoTia.Networking;
 using ZalvoTia.Observability;
 using ZalvoTia.Update;
 using ZalvoTia.Utilities;
@@ -159,6 +163,36 @@ public class PlatformTests : IAsyncLifetime
     }
 
     [Fact]
+    public async Task RequestsContinueTheCallersTraceAndBaggageAfterBootstrap()
+    {
+        var folder = Directory.CreateTempSubdirectory("bootstrap").FullName;
+        using var bootstrap = new BootstrapHelper(new BootstrapOptions
+        {
+            ServiceName = "Test", ServiceNamespace = "DORRONOR", ServiceVersion = "1.0.0",
+            NlogFileName = Path.Combine(folder, "service.log"), BaseDirectory = folder,
+        });
+        using var listener = new ActivityListener
+        {
+            ShouldListenTo = s => s.Name == "Microsoft.AspNetCore",
+            Sample = (ref ActivityCreationOptions<ActivityContext> _) => ActivitySamplingResult.AllData,
+        };
+        ActivitySource.AddActivityListener(listener);
+        var builder = WebApplication.CreateSlimBuilder();
+        builder.WebHost.UseUrls("http://127.0.0.1:0");
+        await using var app = builder.Build();
+        app.MapGet("/", () => $"{Activity.Current!.TraceId} {Activity.Current.GetBaggageItem("office")}");
+        await app.StartAsync();
+
+        using var client = new HttpClient();
+        using var request = new HttpRequestMessage(HttpMethod.Get, app.Urls.First());
+        request.Headers.Add("traceparent", "00-0af7651916cd43dd8448eb211c80319c-b7ad6b7169203331-01");
+        request.Headers.Add("baggage", "office=5");
+        Assert.Equal("0af7651916cd43dd8448eb211c80319c 5", await (await client.SendAsync(request)).Content.ReadAsStringAsync());
+        await app.StopAsync();
+        Directory.Delete(folder, true);
+    }
+
+    [Fact]
     public void PathAndNameHelpersResolveTheirInputs()
     {
         Environment.SetEnvironmentVariable("DORRONOR_WORK_DIR", "/srv/work ");
@@ -173,5 +207,56 @@ public class PlatformTests : IAsyncLifetime
         Assert.Equal("localhost", DorronorNameConverter.GetCapFromAppAddress("localhost"));
         Assert.Equal("acme", DorronorNameConverter.GetOrgNameFromAppAddress("https://acme.app.example.com/"));
         Assert.Equal("undefined", DorronorNameConverter.GetOrgNameFromAppAddress("not a url"));
+    }
+}
+
+/// <summary>
+/// The network gate as a host runs it, alone, for it adds an interface to the test namespace.
+/// </summary>
+[Collection("settings")]
+public class NetworkGateTests
+{
+    [Fact]
+    public async Task GateWaitsOutLoopbackAndPassesOnceAnAddressedInterfaceIsUp()
+    {
+        // Only inside the private namespace of the README's test command, where loopback is all there is.
+        Assert.All(NetworkInterface.GetAllNetworkInterfaces(), n => Assert.Equal(NetworkInterfaceType.Loopback, n.NetworkInterfaceType));
+        var waited = Stopwatch.StartNew();
+        Assert.Contains(await StartGatedHostAsync(1, null), m => m.StartsWith("Failed to establish usable network within 1 seconds"));
+        Assert.InRange(waited.Elapsed, TimeSpan.FromSeconds(1), TimeSpan.FromSeconds(5));
+
+        Ip("link add mrgate0 type veth peer name mrgate1");
+        try
+        {
+            Ip("addr add 10.213.0.1/24 dev mrgate0");
+            Ip("link set mrgate0 up");
+            Ip("link set mrgate1 up");
+            Assert.Contains("Usable network detected, continuing with application startup", await StartGatedHostAsync(10, "localhost"));
+        }
+        finally
+        {
+            Ip("link del mrgate0");
+        }
+    }
+
+    private static async Task<string[]> StartGatedHostAsync(int timeoutSeconds, string dnsProbeHost)
+    {
+        var logs = new ListLogger();
+        var builder = Host.CreateApplicationBuilder();
+        builder.Logging.ClearProviders().AddProvider(logs);
+        builder.Services.AddSingleton<INetworkStatusService, NetworkStatusService>();
+        builder.Services.Configure<NetworkGateOptions>(o => (o.Enabled, o.TimeoutSeconds, o.DnsProbeHost) = (true, timeoutSeconds, dnsProbeHost));
+        builder.Services.AddHostedService<NetworkGateHostedService>();
+        using var host = builder.Build();
+        await host.StartAsync().WaitAsync(TimeSpan.FromSeconds(20));
+        await host.StopAsync();
+        return logs.Messages.ToArray();
+    }
+
+    private static void Ip(string arguments)
+    {
+        using var ip = Process.Start("ip", arguments)!;
+        ip.WaitForExit();
+        Assert.Equal(0, ip.ExitCode);
     }
 }

@@ -158,7 +158,20 @@ public static class StandInServer
 
         MapAuthorized("GET", "applications_builds/login_screen/medias/", (_, _) => Task.FromResult(Results.Json(state.Data["login_screen_medias"])));
         MapAuthorized("GET", "api/v2/me/regfiles/", (_, office) => Task.FromResult(Results.Json(office["regfiles"] ?? new JsonArray())));
-        MapAuthorized("POST", "api/v2/me/report/", (_, _) => Task.FromResult(Results.Json(new JsonObject(), statusCode: 201)));
+        MapAuthorized("POST", "api/v2/me/report/", async (context, _) =>
+        {
+            JsonNode? report;
+            try
+            {
+                report = await JsonNode.ParseAsync(context.Request.Body);
+            }
+            catch (JsonException)
+            {
+                report = null;
+            }
+
+            return report is JsonObject ? Results.Json(report, statusCode: 201) : Error(400, "The report must be a JSON object.");
+        });
 
         MapAuthorized("GET", "restrictions/", (context, _) =>
             Task.FromResult(Results.Json(state.Restrictions.Values.OrderBy(r => r.Id).Select(r => Describe(context, r)))));

@@ -17,10 +17,10 @@ namespace ZalvoTia.Observability
         private PropagationContext Extract(object carrier, PropagatorGetterCallback getter) =>
             propagator.Extract(default, carrier, (c, n) =>
             {
-                // The bridge getter can return one value or many; only the multi-value form is
-                // passed to the OpenTelemetry getter.
-                getter(c, n, out _, out var values);
-                return values;
+                // The bridge getter can return one value or many; a single value is passed on as
+                // a one-item list.
+                getter(c, n, out var value, out var values);
+                return values ?? (value is null ? null : [value]);
             });
 
         public override IEnumerable<KeyValuePair<string, string?>>? ExtractBaggage(object? carrier, PropagatorGetterCallback? getter) =>
