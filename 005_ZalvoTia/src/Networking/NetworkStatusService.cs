@@ -57,7 +57,7 @@ public class NetworkStatusService : INetworkStatusService
             .Where(n => n.OperationalStatus == OperationalStatus.Up && n.NetworkInterfaceType != NetworkInterfaceType.Loopback)
             .SelectMany(n => n.GetIPProperties().UnicastAddresses)
             .Select(a => a.Address)
-            .Where(a => a.AddressFamily == AddressFamily.InterNetwork && !IPAddress.IsLoopback(a))
+            .Where(a => a.AddressFamily == AddressFamily.InterNetwork)
             .ToList();
         if (addresses.Count == 0)
         {
