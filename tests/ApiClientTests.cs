@@ -155,7 +155,8 @@ public class ApiClientTests : IAsyncLifetime
         {
             using var socket = await context.WebSockets.AcceptWebSocketAsync();
             await socket.SendAsync("{\"message\":\"PING\"}"u8.ToArray(), System.Net.WebSockets.WebSocketMessageType.Text, true, default);
-            await socket.SendAsync("hello client"u8.ToArray(), System.Net.WebSockets.WebSocketMessageType.Text, true, default);
+            // 1023 bytes, then a two-byte character that the client's 1 KB reads split.
+            await socket.SendAsync(Encoding.UTF8.GetBytes("hello client" + new string('.', 1011) + "é"), System.Net.WebSockets.WebSocketMessageType.Text, true, default);
             var buffer = new byte[1024];
             while (socket.State == System.Net.WebSockets.WebSocketState.Open)
             {
@@ -181,7 +182,7 @@ public class ApiClientTests : IAsyncLifetime
         connection.MessageReceived += (_, e) => received.TrySetResult(e.Message);
         await connection.StartAsync(true);
 
-        Assert.Equal("hello client", await received.Task.WaitAsync(TimeSpan.FromSeconds(10)));
+        Assert.Equal("hello client" + new string('.', 1011) + "é", await received.Task.WaitAsync(TimeSpan.FromSeconds(10)));
         await connection.SendAsync("hello server");
         Assert.Equal("hello server", await fromClient.Task.WaitAsync(TimeSpan.FromSeconds(10)));
         await Task.Delay(1500);
@@ -197,7 +198,7 @@ public class ApiClientTests : IAsyncLifetime
         using var loggers = LoggerFactory.Create(_ => { });
         // Bound to every interface, as the service binds it: on Linux a socket bound to one address
         // gets no multicast. The test runs inside a private network namespace, where that is lo.
-        var advertiser = new AdvertisementService("TestService", new MulticastClient(group, loggers.CreateLogger<MulticastClient>(), IPAddress.Any, group.Port), loggers);
+        var advertiser = new AdvertisementService("TestService", group, loggers, IPAddress.Any);
         advertiser.AddAdvertisement(new Advertisement("Echo", 7001, "http"));
         using var cts = new CancellationTokenSource(TimeSpan.FromSeconds(20));
         _ = advertiser.ListenAsync(cts.Token);
@@ -224,6 +225,8 @@ public class ApiClientTests : IAsyncLifetime
         await new HttpClient().DownloadAsync(file.Url, destination, new SyncProgress(reports.Add));
         Assert.Contains(1f, reports);
         Assert.All(reports, r => Assert.InRange(r, 0f, 1f));
+        await Assert.ThrowsAsync<HttpRequestException>(() => new HttpClient().DownloadAsync(file.Url + "missing", new MemoryStream()));
+        await Assert.ThrowsAnyAsync<OperationCanceledException>(() => new HttpClient().DownloadAsync(file.Url, new MemoryStream(), null, new CancellationToken(true)));
 
         var source = Directory.CreateTempSubdirectory("tree");
         Directory.CreateDirectory(Path.Combine(source.FullName, "a", "b"));

@@ -188,6 +188,10 @@ public class PlatformTests : IAsyncLifetime
         request.Headers.Add("traceparent", "00-0af7651916cd43dd8448eb211c80319c-b7ad6b7169203331-01");
         request.Headers.Add("baggage", "office=5");
         Assert.Equal("0af7651916cd43dd8448eb211c80319c 5", await (await client.SendAsync(request)).Content.ReadAsStringAsync());
+        // Without trace headers no parent id is reported.
+        DistributedContextPropagator.Current.ExtractTraceIdAndState(null, (object _, string _, out string value, out IEnumerable<string> values) =>
+            (value, values) = (null, null), out var parent, out _);
+        Assert.Null(parent);
         await app.StopAsync();
         Directory.Delete(folder, true);
     }

@@ -299,8 +299,8 @@ public class ServiceAppTests
         public override Task SendMulticastAsync(byte[] data)
         {
             Last = System.Text.Encoding.UTF8.GetString(data);
-            Interlocked.Increment(ref Sent);
-            return Task.CompletedTask;
+            // The second send fails, as a send does while the network is down.
+            return Interlocked.Increment(ref Sent) == 2 ? throw new System.Net.Sockets.SocketException() : Task.CompletedTask;
         }
     }
 }

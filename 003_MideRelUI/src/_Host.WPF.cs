@@ -273,6 +273,10 @@ namespace MideRel.UI.ViewModels
                 // A default timestamp yields null rather than a formatted date.
                 LastUpdate = time == default ? null : FormatLastUpdate(time);
             }
+            else
+            {
+                LastUpdate = null;
+            }
             UpdateCommandStates();
         }
 
@@ -330,9 +334,10 @@ namespace MideRel.UI.ViewModels
                     startInfo.ArgumentList.Add(snapshotFlag);
                 var p = Process.Start(startInfo);
                 // EnableRaisingEvents must be true for Exited to fire, and that handler is what
-                // resets IsPatching and reports the result.
-                p.EnableRaisingEvents = true;
+                // resets IsPatching and reports the result; it is attached first, so a tool that
+                // has already exited still reaches it.
                 p.Exited += OnSyncCompleted;
+                p.EnableRaisingEvents = true;
             }
             catch (Exception ex)
             {
@@ -365,6 +370,7 @@ namespace MideRel.UI.ViewModels
                     _logger.LogInformation("Successfully patched image {Image}", Path);
                 }
             });
+            process.Dispose();
         }
 
         private void Delete() => DeleteRequested?.Invoke(this, EventArgs.Empty);

@@ -306,7 +306,11 @@ public class MainViewModel : ObservableObject
         var imageLogger = _loggerFactory.CreateLogger<ImageViewModel>();
         // The same rule as the ClientDiskLetter setter, so "E" enables no image here either.
         var imageVm = new ImageViewModel(imageLogger, _appOptions,
-            ClientDiskLetter is not null && Path.IsPathRooted(ClientDiskLetter), _settingsStorage.ManifestPath);
+            ClientDiskLetter is not null && Path.IsPathRooted(ClientDiskLetter), _settingsStorage.ManifestPath)
+        {
+            // The setter only pushes changes, so an image added to a dirty form starts dirty.
+            AreGlobalSettingsDirty = IsDirty
+        };
         imageVm.DeleteRequested += OnDeleteImage;
         imageVm.ApplyStateUpdated += OnApplyStateUpdated;
         imageVm.SaveSettingsRequested += OnSaveSettingsRequested;
@@ -372,10 +376,15 @@ public class MainViewModel : ObservableObject
                 System.Windows.MessageBoxButton.OKCancel,
                 System.Windows.MessageBoxImage.Question);
             // Cancel leaves the service untouched; OK calls the save and then continues to the
-            // start.
+            // start once the save went through.
             if (result == System.Windows.MessageBoxResult.OK)
             {
                 SaveSettingsInteractive();
+                // A save stopped by a missing value leaves the form dirty, and nothing starts.
+                if (IsDirty)
+                {
+                    return;
+                }
             }
             else
             {
@@ -443,9 +452,9 @@ public class MainViewModel : ObservableObject
             ApiKey
         );
 
-        // The manifest folder sits under the client drive, so a ClientDiskLetter of "E:\" gives
-        // "E:\DORRONOR\Talriren".
-        var DorronorPath = Path.Combine(ClientDiskLetter, "DORRONOR", "Talriren");
+        // The manifest folder sits under the client drive root, so a ClientDiskLetter of "E",
+        // "E:" or "E:\" gives "E:\DORRONOR\Talriren".
+        var DorronorPath = Path.Combine(ClientDiskLetter.TrimEnd(':', '\\') + @":\", "DORRONOR", "Talriren");
         // The manifest is written before the settings, and the baseline is reset only after both
         // calls return, so if either one throws the form stays dirty.
         _settingsStorage.GenerateManifest(SelectedDisk?.Name, DorronorPath);

@@ -39,10 +39,10 @@ namespace ZalvoTia.Observability
             if (getter == null) return;
 
             var ctx = Extract(carrier, getter);
+            // When nothing is found both stay null, so no all-zero parent id is reported.
+            if (ctx.ActivityContext == default) return;
             // Only the Recorded flag is kept. Example: sampled gives "00-<traceid>-<spanid>-01".
             var flags = ctx.ActivityContext.TraceFlags == ActivityTraceFlags.Recorded ? "01" : "00";
-            // When nothing is found, the default context gives all-zero trace and span ids in this
-            // string, not null.
             traceParent = $"00-{ctx.ActivityContext.TraceId}-{ctx.ActivityContext.SpanId}-{flags}";
             traceState = ctx.ActivityContext.TraceState;
         }

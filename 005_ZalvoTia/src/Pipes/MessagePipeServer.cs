@@ -42,6 +42,14 @@ public class MessagePipeServer
 
             do
             {
+                // A message longer than the buffer grows it, so the next read has room.
+                if (bytesReceived == buffer.Length)
+                {
+                    Memory<byte> larger = new byte[buffer.Length * 2];
+                    buffer.CopyTo(larger);
+                    buffer = larger;
+                }
+
                 int bytesRead = await stream.ReadAsync(buffer[bytesReceived..^0], cancellationToken);
 
                 // Zero bytes means the other end closed the pipe, so the loop ends and any partial

@@ -68,7 +68,10 @@ namespace ZalvoTia.Pipes
                             if (exitReason is not null)
                             {
                                 _logger.LogError(exitReason);
-                                return;
+                                if (retryCount > 0)
+                                {
+                                    return;
+                                }
                             }
                             _logger.LogWarning($"An exception occurred. {ex.Message}");
                             // Counts are kept per exception type, so different types do not add
@@ -101,14 +104,8 @@ namespace ZalvoTia.Pipes
                 }
                 catch (Exception exception)
                 {
-                    await stream.DisposeAsync().ConfigureAwait(false);
+                    // The instance is shared: the caller's Disconnect readies it for the next client.
                     _logger.LogError(exception, "Client connection error");
-                    return;
-                }
-
-                if (stream.IsConnected is false)
-                {
-                    await stream.DisposeAsync().ConfigureAwait(false);
                 }
         }
 

@@ -124,6 +124,11 @@ namespace ZalvoTia.Serialization {
                 writer.WriteString(PropName_hash, jsonPropertyHash);
             }
             
+            var jsonPropertyMagnetUrl = value.MagnetUrl;
+            if (jsonPropertyMagnetUrl != null) {
+                writer.WriteString(PropName_magnet_uri, jsonPropertyMagnetUrl);
+            }
+            
             writer.WriteEndObject();
         }
         

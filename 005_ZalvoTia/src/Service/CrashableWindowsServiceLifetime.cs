@@ -30,7 +30,8 @@ public class CrashableWindowsServiceLifetime : WindowsServiceLifetime
 
     public CrashableWindowsServiceLifetime(IHostApplicationLifetime hostApplicationLifetime,
         IHostEnvironment environment,
-        ILoggerFactory loggerFactory, IOptions<HostOptions> options) : base(environment, hostApplicationLifetime, loggerFactory, options)
+        ILoggerFactory loggerFactory, IOptions<HostOptions> options, IOptions<WindowsServiceLifetimeOptions> serviceOptions)
+        : base(environment, hostApplicationLifetime, loggerFactory, options, serviceOptions)
     {
         _hostApplicationLifetime = hostApplicationLifetime;
         // Set once the host has fully stopped; OnStop blocks on it before ending the process.

@@ -1,5 +1,5 @@
 /*
- * Starts a process from given start info and discards the returned Process.
+ * Starts a process from given start info and releases the returned Process handle.
  */
 using System;
 using System.Diagnostics;
@@ -11,6 +11,6 @@ public class ProcessLauncher : IProcessLauncher
     public void Start(ProcessStartInfo startInfo)
     {
         ArgumentNullException.ThrowIfNull(startInfo);
-        Process.Start(startInfo);
+        Process.Start(startInfo)?.Dispose();
     }
 }

@@ -67,14 +67,14 @@ public class DorronorBootRegistryHelper
 
             // A value that exists but is not a string becomes null through the as cast, and the
             // check below treats that the same as a missing value.
-            _dorronorServerApiKey = key.GetValue("ApiKey", string.Empty) as string;
+            _dorronorServerApiKey = (key.GetValue("ApiKey", string.Empty) as string)?.Trim();
             if (string.IsNullOrWhiteSpace(_dorronorServerApiKey))
             {
                 _logger.LogWarning("DORRONOR Boot API Key was not found in registry");
                 return string.Empty;
             }
 
-            return _dorronorServerApiKey.Trim();
+            return _dorronorServerApiKey;
         }
     }
 

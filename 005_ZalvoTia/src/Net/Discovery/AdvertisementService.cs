@@ -48,12 +48,11 @@ namespace ZalvoTia.Net.Discovery
             : this(serviceName, DefaultEndpoint, loggerFactory, bindingAddress: null, protocolVersion: protocolVersion) { }
 
         /// <summary>
-        /// The multicast client is created here on port 19000, whatever port multicastEndpoint
-        /// uses.
+        /// The multicast client is bound to the port that multicastEndpoint uses.
         /// </summary>
         public AdvertisementService(string serviceName, IPEndPoint multicastEndpoint, ILoggerFactory loggerFactory, IPAddress? bindingAddress = null, string protocolVersion = "2.0")
             : this(serviceName, new MulticastClient(multicastEndpoint, loggerFactory.CreateLogger<MulticastClient>(),
-            bindingAddress, 19000), loggerFactory, protocolVersion) { }
+            bindingAddress, multicastEndpoint.Port), loggerFactory, protocolVersion) { }
 
         #endregion
 
@@ -118,7 +117,15 @@ namespace ZalvoTia.Net.Discovery
                         _multicastClient.MulticastEndpoint, ServiceName, Advertisements.Select(x => x.ServiceName).ToArray());
                     _logger.LogDebug("[{MulticastEndpoint}] Sent announcement packet: {SerializedAnnounce}", _multicastClient.MulticastEndpoint, _serializedAnnounce);
                     var buffer = Encoding.UTF8.GetBytes(_serializedAnnounce);
-                    await _multicastClient.SendMulticastAsync(buffer).ConfigureAwait(false);
+                    // A failed send is logged and the loop goes on, so announcements resume.
+                    try
+                    {
+                        await _multicastClient.SendMulticastAsync(buffer).ConfigureAwait(false);
+                    }
+                    catch (Exception ex)
+                    {
+                        _logger.LogWarning(ex, "[{MulticastEndpoint}] Announcement not sent: {Message}", _multicastClient.MulticastEndpoint, ex.Message);
+                    }
                     ct.WaitHandle.WaitOne(AnnounceInterval);
                 } while (!ct.IsCancellationRequested);
             });
@@ -176,7 +183,7 @@ namespace ZalvoTia.Net.Discovery
             }
 
             // We only want search requests
-            if (searchRequest.Operation != "SearchRequest")
+            if (searchRequest?.Operation != "SearchRequest")
             {
                 _logger.LogDebug("{RemoteEndpoint} Non search request discarded", e.RemoteEndpoint);
                 return;

@@ -106,7 +106,7 @@ public class MulticastClient : IDisposable
                 // end the wait while no datagram arrives.
                 var tcs = new TaskCompletionSource<object>();
 
-                ct.Register(() =>
+                using var registration = ct.Register(() =>
                 {
                     tcs.TrySetCanceled();
                 });
@@ -117,7 +117,7 @@ public class MulticastClient : IDisposable
                 // datagram is dropped.
                 ct.ThrowIfCancellationRequested();
 
-                var result = receiveTask.Result;
+                var result = await receiveTask.ConfigureAwait(false);
                 _logger.LogDebug("RX: {RemoteEndPoint} => {LocalEndPoint} {DataLength} bytes", result.RemoteEndPoint, _udp.Client.LocalEndPoint, result.Buffer.Length);
                 DataReceived?.Invoke(this, new DataReceivedEventArgs(result.Buffer, result.RemoteEndPoint));
             }

@@ -80,7 +80,7 @@ public class ServiceDiscovery
             return;
         }
 
-        if (ann.Operation != "Announcement")
+        if (ann?.Operation != "Announcement")
         {
             _logger.LogDebug("Not announcement packet discarded");
             return;

@@ -208,6 +208,8 @@ public sealed class WebsocketConnection : IAsyncDisposable
             try
             {
                 var messageText = new StringBuilder();
+                // One decoder per message keeps a character split between two reads whole.
+                var decoder = Encoding.UTF8.GetDecoder();
 
                 ValueWebSocketReceiveResult result;
                 do
@@ -221,7 +223,8 @@ public sealed class WebsocketConnection : IAsyncDisposable
 
                     if (result.MessageType == WebSocketMessageType.Text)
                     {
-                        messageText.Append(Encoding.UTF8.GetString(buffer, 0, result.Count));
+                        var chars = new char[Encoding.UTF8.GetMaxCharCount(result.Count)];
+                        messageText.Append(chars, 0, decoder.GetChars(buffer, 0, result.Count, chars, 0, result.EndOfMessage));
                     }
                 }
                 while (!result.EndOfMessage);

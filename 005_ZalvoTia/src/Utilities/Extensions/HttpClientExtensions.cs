@@ -15,18 +15,20 @@ public static class HttpClientExtensions
         IProgress<float>? progress = null, CancellationToken cancellationToken = default)
     {
         // Get the http headers first to examine the content length
-        using var response = await client.GetAsync(requestUri, HttpCompletionOption.ResponseHeadersRead);
+        using var response = await client.GetAsync(requestUri, HttpCompletionOption.ResponseHeadersRead, cancellationToken);
+        // An error status throws here, so no error body reaches destination.
+        response.EnsureSuccessStatusCode();
 
         // Null when the server sends no length, such as for chunked responses.
         var contentLength = response.Content.Headers.ContentLength;
 
-        using var download = await response.Content.ReadAsStreamAsync();
+        using var download = await response.Content.ReadAsStreamAsync(cancellationToken);
 
         // Ignore progress reporting when no progress reporter was 
         // passed or when the content length is unknown
         if (progress == null || !contentLength.HasValue)
         {
-            await download.CopyToAsync(destination);
+            await download.CopyToAsync(destination, cancellationToken);
             return;
         }
 
@@ -50,8 +52,8 @@ public static class HttpClientExtensions
     {
         // A separate source, so the tracker stops when the send finishes and not only when the
         // caller cancels.
-        var progressCts = new CancellationTokenSource();
-        cancellationToken.Register(() => { progressCts.Cancel(); });
+        using var progressCts = new CancellationTokenSource();
+        using var registration = cancellationToken.Register(() => { progressCts.Cancel(); });
     
         var len = fileStream.Length;
         // Example: position 25 of 100 bytes reports 0.25.
@@ -60,12 +62,15 @@ public static class HttpClientExtensions
         // Not awaited; the tracker ends on cancellation or when Position can no longer be read.
         _ = Task.Run(() => TrackStreamPosition(fileStream, byteProgress, progressCts.Token), cancellationToken);
     
-        var response = await client.SendAsync(requestMessage, cancellationToken);
-    
-        // Stops the polling loop once the response has arrived.
-        progressCts.Cancel();
-    
-        return response;
+        try
+        {
+            return await client.SendAsync(requestMessage, cancellationToken);
+        }
+        finally
+        {
+            // Stops the polling loop once the response has arrived or the send has failed.
+            progressCts.Cancel();
+        }
     }
     
     /// <summary>
