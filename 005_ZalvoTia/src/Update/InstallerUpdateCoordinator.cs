@@ -216,6 +216,11 @@ public sealed class InstallerUpdateCoordinator : IInstallerUpdateCoordinator, II
 
 			_pendingUpdate = state;
 			await PersistStateUnsafeAsync(_pendingUpdate, cancellationToken).ConfigureAwait(false);
+			// The installer of the replaced version is no longer needed.
+			if (currentState is not null && currentState.InstallerPath != installerPath)
+			{
+				_fileSystem.File.Delete(currentState.InstallerPath);
+			}
 			changedEventArgs = new StagedInstallerUpdateChangedEventArgs(previous, current, StagedInstallerUpdateChangeKind.Staged);
 
 			_logger.LogInformation(
@@ -270,6 +275,8 @@ public sealed class InstallerUpdateCoordinator : IInstallerUpdateCoordinator, II
 			{
 				InvalidDataException hashException = new InvalidDataException("The installer SHA-256 hash does not match the expected value.");
 				_logger.LogError(hashException, "Installer located at {InstallerPath} does not match its expected SHA-256 hash.", state.InstallerPath);
+				// Removed so that the next check downloads it again.
+				_fileSystem.File.Delete(state.InstallerPath);
 				return new InstallerUpdateExecutionResult(InstallerUpdateExecutionStatus.FailedToStart, state.TargetVersion, state.InstallerPath, hashException);
 			}
 

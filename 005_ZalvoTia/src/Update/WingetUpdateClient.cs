@@ -486,7 +486,7 @@ namespace ZalvoTia.Update
         {
             // Two concurrent misses for the same version both fetch; the later CacheVersionDetails
             // call replaces the earlier entry.
-            if (_versionCache.TryGetValue(targetVersion, out var cached))
+            if (_versionCache.TryGetValue(options.PackageIdentifier + "/" + targetVersion, out var cached))
             {
                 return cached;
             }
@@ -524,7 +524,7 @@ namespace ZalvoTia.Update
                 if (string.Equals(version.PackageVersion, targetVersion, StringComparison.OrdinalIgnoreCase))
                 {
                     var mapped = MapInstallers(version.Installers);
-                    return CacheVersionDetails(version.PackageVersion, mapped);
+                    return CacheVersionDetails(options.PackageIdentifier, version.PackageVersion, mapped);
                 }
             }
 
@@ -533,9 +533,10 @@ namespace ZalvoTia.Update
 
         /// <summary>
         /// Copies the list so later changes to the caller's list can't alter the cached entry;
-        /// AddOrUpdate replaces any existing entry for the version.
+        /// AddOrUpdate replaces any existing entry for the package's version.
         /// </summary>
         private ManifestVersionDetails CacheVersionDetails(
+            string packageIdentifier,
             string packageVersion,
             IReadOnlyList<WingetInstallerMetadata> installers)
         {
@@ -544,7 +545,7 @@ namespace ZalvoTia.Update
                 : new List<WingetInstallerMetadata>();
 
             var details = new ManifestVersionDetails(packageVersion, cloned);
-            _versionCache.AddOrUpdate(packageVersion, details, (_, _) => details);
+            _versionCache.AddOrUpdate(packageIdentifier + "/" + packageVersion, details, (_, _) => details);
             return details;
         }
 

@@ -102,7 +102,14 @@ public class ServiceDiscovery
 
         foreach (var adv in ann.Advertisements)
         {
-            if (ExpectedServices.Contains(adv.ServiceName))
+            bool expected;
+            // Another DiscoverAsync call may add names while this runs on a receive thread.
+            lock (ExpectedServices)
+            {
+                expected = ExpectedServices.Contains(adv.ServiceName);
+            }
+
+            if (expected)
             {
                 // The sender's address fills the endpoint only when the advertisement has no
                 // address of its own.
@@ -118,9 +125,12 @@ public class ServiceDiscovery
     /// </summary>
     public Task DiscoverAsync(string[] serviceName, CancellationToken ct)
     {
-        foreach (var name in serviceName)
+        lock (ExpectedServices)
         {
-            ExpectedServices.Add(name);
+            foreach (var name in serviceName)
+            {
+                ExpectedServices.Add(name);
+            }
         }
 
         return DiscoverAsync(ct);
