@@ -36,6 +36,8 @@ public class JsonTests
 
         Assert.Equal("v2.4.1", DorronorJson.Deserialize<AppInfo>("{\"app\":\"a\",\"version\":\"v2.4.1\"}").Version);
         Assert.Equal("magnet:1", DorronorJson.Deserialize<Build>("{\"magnet_uri\":\"magnet:1\"}").MagnetUrl);
+        Assert.Equal("EUR", DorronorJson.Deserialize<OrganizationInfo>("{\"currency\":\"EUR\"}").Currency);
+        Assert.Equal("admin", DorronorJson.Deserialize<ZalvoTia.Net.DorronorServer.Models.RegFile>("{\"dic_os_user_name\":\"admin\"}").Username);
     }
 
     [Fact]

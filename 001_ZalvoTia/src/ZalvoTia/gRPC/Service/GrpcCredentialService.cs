@@ -83,17 +83,18 @@ namespace ZalvoTia.gRPC.Service
             return Task.FromResult(new UserActivityResponse());
         }
 
-        public override Task ReceiveState(StateRequest request, IServerStreamWriter<StateResponse> responseStream,
+        public override async Task ReceiveState(StateRequest request, IServerStreamWriter<StateResponse> responseStream,
             ServerCallContext context)
         {
-            _stateUpdateStream = responseStream;
+            // Send initial state, before the stream is shared with the Notify methods, so the
+            // writes never overlap and a failed write fails the call.
+            await responseStream.WriteAsync(getStateSnapshot());
 
-            // Send initial state
-            _stateUpdateStream.WriteAsync(getStateSnapshot());
+            _stateUpdateStream = responseStream;
 
             CancellationToken token = context.CancellationToken;
 
-            return Task.Run(() =>
+            await Task.Run(() =>
             {
                 while (!token.IsCancellationRequested)
                 {

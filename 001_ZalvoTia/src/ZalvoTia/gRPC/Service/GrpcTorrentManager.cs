@@ -20,13 +20,15 @@ namespace ZalvoTia.gRPC.Service {
             _logger = logger;
         }
 
-        public override Task GetTorrentInfo(GetTorrentInfoRequest request, IServerStreamWriter<TorrentInfo> responseStream, ServerCallContext context) {
-            _torrentStream = responseStream;
+        public override async Task GetTorrentInfo(GetTorrentInfoRequest request, IServerStreamWriter<TorrentInfo> responseStream, ServerCallContext context) {
+            // The cached state is written before the stream is shared with NotifyClientAboutTorrentState,
+            // so the two writes never overlap and a failed write fails the call.
             if (_torrentInfo != null) {
-                _torrentStream.WriteAsync(_torrentInfo);
+                await responseStream.WriteAsync(_torrentInfo);
             }
+            _torrentStream = responseStream;
             CancellationToken token = context.CancellationToken;
-            return Task.Run(() => {
+            await Task.Run(() => {
                 while (!token.IsCancellationRequested) {
                     if (token.WaitHandle.WaitOne(1000)) {
                         break;
