@@ -6,6 +6,7 @@
  */
 using Microsoft.Extensions.Logging;
 using Microsoft.Win32;
+using MideRel.Shared.Models;
 
 namespace MideRel.Shared.Services;
 
@@ -16,7 +17,7 @@ public sealed class SettingsResolver(ILogger<SettingsResolver> logger, SettingsS
     private readonly ILogger<SettingsResolver> _logger = logger ?? throw new ArgumentNullException(nameof(logger));
     private readonly SettingsStorage _settingsStorage = settingsStorage ?? throw new ArgumentNullException(nameof(settingsStorage));
 
-    public MideRel.Shared.Models.Settings GetEffectiveSettings()
+    public Settings GetEffectiveSettings()
     {
         var savedSettings = _settingsStorage.GetSettings();
         var hasDorronorBootConfiguration = TryGetDorronorBootConfiguration(out var dorronorBootConfiguration);
@@ -24,10 +25,10 @@ public sealed class SettingsResolver(ILogger<SettingsResolver> logger, SettingsS
         // ServerType becomes DorronorBoot whenever the key exists, even if both of its values are
         // missing. Server and ApiKey keep a non-blank saved value, otherwise take the registry
         // value, otherwise keep the saved blank or null value.
-        return new MideRel.Shared.Models.Settings(
+        return new Settings(
             savedSettings.ContentDisk,
             savedSettings.ClientDiskLetter,
-            savedSettings.ServerType ?? (hasDorronorBootConfiguration ? MideRel.Shared.Models.ServerType.DorronorBoot : null),
+            savedSettings.ServerType ?? (hasDorronorBootConfiguration ? ServerType.DorronorBoot : null),
             savedSettings.Images,
             !string.IsNullOrWhiteSpace(savedSettings.Server) ? savedSettings.Server : dorronorBootConfiguration?.ServerAddress ?? savedSettings.Server,
             !string.IsNullOrWhiteSpace(savedSettings.ApiKey) ? savedSettings.ApiKey : dorronorBootConfiguration?.ApiKey ?? savedSettings.ApiKey

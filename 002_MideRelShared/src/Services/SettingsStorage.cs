@@ -6,6 +6,7 @@
  * DORRONORDisklessClient folder on the content disk, whose path is built by swapping the working
  * directory's drive prefix for the client disk.
  */
+using System.Text.Json;
 using Microsoft.Extensions.Logging;
 using MideRel.Shared.Models;
 
@@ -66,7 +67,7 @@ public class SettingsStorage
             // Deserializes through the source-generated context; malformed JSON throws and reaches
             // the catch, which returns defaults.
             var settingsModel =
-                System.Text.Json.JsonSerializer.Deserialize<Settings>(
+                JsonSerializer.Deserialize<Settings>(
                     File.ReadAllText(_settingsFilePath),
                     SettingsSerializerContext.Default.Settings);
 
@@ -110,7 +111,7 @@ public class SettingsStorage
         // signal that the save failed.
         try
         {
-            var serializedSettings = System.Text.Json.JsonSerializer.Serialize(
+            var serializedSettings = JsonSerializer.Serialize(
                 settings,
                 SettingsSerializerContext.Default.Settings);
             File.WriteAllText(_settingsFilePath, serializedSettings);
@@ -158,7 +159,7 @@ public class SettingsStorage
                                                  "root": "HKLM",
                                                  "key_path": "SOFTWARE\\Talriren",
                                                  "value_name": "CustomUI",
-                                                 "value": {{System.Text.Json.JsonSerializer.Serialize(replacementDashboardPath)}},
+                                                 "value": {{JsonSerializer.Serialize(replacementDashboardPath)}},
                                                  "value_type": "string",
                                                  "operation": "set_value"
                                              },
@@ -166,7 +167,7 @@ public class SettingsStorage
                                                  "root": "HKLM",
                                                  "key_path": "SOFTWARE\\Talriren",
                                                  "value_name": "DorronorWorkDir",
-                                                 "value": {{System.Text.Json.JsonSerializer.Serialize(workingDir)}},
+                                                 "value": {{JsonSerializer.Serialize(workingDir)}},
                                                  "value_type": "string",
                                                  "operation": "set_value"
                                              },
@@ -201,12 +202,12 @@ public class SettingsStorage
         workingDir = clientDisk + workingDir[2..];
         // Continuing the example, the copy lands at
         // E:\Dorronor\DORRONORDisklessClient\diskless_update_manifest.json.
-        var sourceDirectory = Path.Combine(workingDir, DisklessClientDirectoryName);
-        var targetPath = Path.Combine(sourceDirectory, Path.GetFileName(ManifestPath));
+        var targetDirectory = Path.Combine(workingDir, DisklessClientDirectoryName);
+        var targetPath = Path.Combine(targetDirectory, Path.GetFileName(ManifestPath));
         try
         {
             // Copy failures are only logged, and the local manifest remains in place.
-            Directory.CreateDirectory(sourceDirectory);
+            Directory.CreateDirectory(targetDirectory);
             File.WriteAllText(targetPath, manifestJson);
         }
         catch (Exception ex)
