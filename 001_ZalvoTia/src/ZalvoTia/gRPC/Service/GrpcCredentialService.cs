@@ -88,7 +88,7 @@ namespace ZalvoTia.gRPC.Service
         {
             // Send initial state, before the stream is shared with the Notify methods, so the
             // writes never overlap and a failed write fails the call.
-            await responseStream.WriteAsync(getStateSnapshot());
+            await responseStream.WriteAsync(GetStateSnapshot());
 
             _stateUpdateStream = responseStream;
 
@@ -106,10 +106,10 @@ namespace ZalvoTia.gRPC.Service
 
         public override Task<StateResponse> SnapshotState(StateRequest request, ServerCallContext context)
         {
-            return Task.FromResult(getStateSnapshot());
+            return Task.FromResult(GetStateSnapshot());
         }
 
-        private StateResponse getStateSnapshot()
+        private StateResponse GetStateSnapshot()
         {
             return new StateResponse
             {

@@ -1,3 +1,4 @@
+using Google.Protobuf.WellKnownTypes;
 using Grpc.Core;
 using Dorronor.Common;
 using ZalvoTia.Utilities;
@@ -14,41 +15,41 @@ namespace ZalvoTia.gRPC.Service
             this._sender = sender;
         }
 
-        public override Task<Google.Protobuf.WellKnownTypes.Empty> ReportJobAccepted(Dorronor.Common.Job request, 
+        public override Task<Empty> ReportJobAccepted(Job request, 
             ServerCallContext context)
         {
             _sender.ReportJobAccepted(request.JobId);
-            return Task.FromResult(new Google.Protobuf.WellKnownTypes.Empty());
+            return Task.FromResult(new Empty());
         }
 
-        public override Task<Google.Protobuf.WellKnownTypes.Empty> ReportJobProgress(
-            Dorronor.Common.JobProgress request, ServerCallContext context)
+        public override Task<Empty> ReportJobProgress(
+            JobProgress request, ServerCallContext context)
         {
             _sender.ReportJobProgress(request.JobId, request.Progress, request.Speed, 
                 request.TotalSizeMb, request.Eta, request.OperationType, request.OperationType);
             
-            return Task.FromResult(new Google.Protobuf.WellKnownTypes.Empty());
+            return Task.FromResult(new Empty());
         }
 
-        public override Task<Google.Protobuf.WellKnownTypes.Empty> ReportJobResult(
-            Dorronor.Common.JobResult request, ServerCallContext context)
+        public override Task<Empty> ReportJobResult(
+            JobResult request, ServerCallContext context)
         {
             ZalvoTia.Utilities.ErrorDescription? errorDesc = null;
             if (request.Payload != null)
             {
-                Dorronor.Common.ErrorDescription? ugError;
-                if (request.Payload.TryUnpack(out ugError))
+                Dorronor.Common.ErrorDescription? errorPayload;
+                if (request.Payload.TryUnpack(out errorPayload))
                 {
                     errorDesc = new ZalvoTia.Utilities.ErrorDescription
                     {
-                        ErrorId = ugError.ErrorId,
-                        Message = ugError.Message
+                        ErrorId = errorPayload.ErrorId,
+                        Message = errorPayload.Message
                     };
                 }
             }
 
             _sender.ReportJobResult(request.JobId, request.Result, request.Details, errorDesc);
-            return Task.FromResult(new Google.Protobuf.WellKnownTypes.Empty());
+            return Task.FromResult(new Empty());
         }
     }
 }

@@ -5,9 +5,9 @@ using System.Threading.Tasks;
 namespace ZalvoTia.gRPC.Service {
     public class GrpcUpdaterCallbackService : UpdaterServiceCallback.UpdaterServiceCallbackBase
     {
-        private readonly ZalvoTia.gRPC.Data.IUpdaterServiceCallback serviceCallback;
+        private readonly Data.IUpdaterServiceCallback serviceCallback;
 
-        public GrpcUpdaterCallbackService(ZalvoTia.gRPC.Data.IUpdaterServiceCallback serviceCallback)
+        public GrpcUpdaterCallbackService(Data.IUpdaterServiceCallback serviceCallback)
         {
             this.serviceCallback = serviceCallback;
         }
@@ -31,8 +31,8 @@ namespace ZalvoTia.gRPC.Service {
         }
 
         public override Task<UpdateResponse> SetUpdateState(UpdateRequest request, ServerCallContext context) {
-            var state = (ZalvoTia.gRPC.Data.UpdateState)request.UpdateState;
-            serviceCallback.SetUpdateState(new ZalvoTia.gRPC.Data.Update(request.TorrentFilePath, request.SavePath, state), state);
+            var state = (Data.UpdateState)request.UpdateState;
+            serviceCallback.SetUpdateState(new Data.Update(request.TorrentFilePath, request.SavePath, state), state);
             return Task.FromResult(new UpdateResponse());
         }
     }
