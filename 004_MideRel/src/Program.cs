@@ -9,6 +9,7 @@
 using System.ServiceProcess;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.Server.Kestrel.Core;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Hosting;
@@ -26,6 +27,7 @@ using ZalvoTia.Net.DorronorServer;
 using ZalvoTia.Net.WorkstationBootServer;
 using ZalvoTia.Observability;
 using ZalvoTia.Update;
+using ZalvoTia.gRPC.Service;
 using ApiClient = ZalvoTia.Net.WorkstationBootServer.ApiClient;
 
 namespace MideRel;
@@ -36,7 +38,7 @@ public class Program
     /// Kestrel binds this port and ServiceApp advertises it, so the two must stay equal for
     /// workstations to reach the service.
     /// </summary>
-    public const int GrpcPort =  6480;
+    public const int GrpcPort = 6480;
 
     private static async Task Main(string[] args)
     {
@@ -55,9 +57,9 @@ public class Program
         };
 
         var bootstrap = new BootstrapHelper(options);
-         // Logs through the bootstrap factory because the host's NLog provider does not exist yet.
-         bootstrap.LoggerFactory.CreateLogger<Program>()
-             .LogInformation("Starting MideRel Service version: {Version}", options.ServiceVersion);
+        // Logs through the bootstrap factory because the host's NLog provider does not exist yet.
+        bootstrap.LoggerFactory.CreateLogger<Program>()
+            .LogInformation("Starting MideRel Service version: {Version}", options.ServiceVersion);
 
         WebApplicationBuilder builder = WebApplication.CreateSlimBuilder();
 
@@ -82,19 +84,19 @@ public class Program
         builder.Services.AddSingleton<SettingsStorage>();
         builder.Services.AddSingleton<SettingsResolver>();
         builder.Services.AddSingleton<OfficeSyncService>();
-        builder.Services.AddSingleton<MideRel.Services.CacheUpdateService>();
+        builder.Services.AddSingleton<CacheUpdateService>();
         // The factory resolves the concrete singleton instead of registering
         // AddSingleton<Interface, Class>, which would create a second instance with separate
         // flags.
-        builder.Services.AddSingleton<MideRel.Shared.Services.ICacheUpdateService>(sp =>
-            sp.GetRequiredService<MideRel.Services.CacheUpdateService>());
+        builder.Services.AddSingleton<ICacheUpdateService>(sp =>
+            sp.GetRequiredService<CacheUpdateService>());
         // The host calls StartAsync and StopAsync on this same shared instance.
         builder.Services.AddSingleton<IHostedService>(sp =>
-            sp.GetRequiredService<MideRel.Services.CacheUpdateService>());
+            sp.GetRequiredService<CacheUpdateService>());
         builder.Services.AddSingleton<CacheMetric>();
         // The name given here matches the advertisement ServiceApp adds, and it listens on all
         // IPv4 interfaces.
-        builder.Services.AddSingleton(s => new AdvertisementService("DisklessUpdater",
+        builder.Services.AddSingleton(s => new AdvertisementService(GrpcServices.DisklessUpdater,
             AdvertisementService.DefaultEndpoint, s.GetRequiredService<ILoggerFactory>(), System.Net.IPAddress.Any, "2.0"));
         builder.Services.AddInstallerUpdates(builder.Configuration, o =>
         {
@@ -108,7 +110,7 @@ public class Program
         builder.Services.AddHostedService<ServiceApp>();
         // CacheUpdateService later overwrites ApiKey and Endpoint on the bound
         // WorkstationBootApiClient options at runtime.
-        builder.Services.Configure<AppOptions>(builder.Configuration.GetSection("App"));
+        builder.Services.Configure<AppOptions>(builder.Configuration.GetSection(AppOptions.SectionName));
         builder.Services.Configure<WorkstationBootApiClientOptions>(builder.Configuration.GetSection("WorkstationBootApiClient"));
 
         builder.Services.AddHttpClient();
@@ -117,7 +119,7 @@ public class Program
         builder.WebHost.ConfigureKestrel(o =>
         {
             // Only HTTP/2 is enabled, because gRPC needs it; the port is open on every interface.
-            o.ListenAnyIP(GrpcPort, lo => { lo.Protocols = Microsoft.AspNetCore.Server.Kestrel.Core.HttpProtocols.Http2; });
+            o.ListenAnyIP(GrpcPort, lo => { lo.Protocols = HttpProtocols.Http2; });
         });
 
         WebApplication app = builder.Build();
@@ -125,5 +127,4 @@ public class Program
         app.MapGrpcService<GrpcDisklessUpdaterService>();
         app.Run();
     }
-    
 }

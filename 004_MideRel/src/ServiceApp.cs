@@ -6,6 +6,7 @@
 using ZalvoTia.Extensions;
 using ZalvoTia.Net.Discovery;
 using ZalvoTia.Net.Discovery.Model;
+using ZalvoTia.gRPC.Service;
 using Microsoft.Extensions.Hosting;
 
 namespace MideRel;
@@ -26,15 +27,15 @@ public class ServiceApp : IHostedService
 
     public async Task StartAsync(CancellationToken cancellationToken)
     {
-        _advertisementService.AddAdvertisement(new Advertisement("DisklessUpdater", Program.GrpcPort, "http"));
+        _advertisementService.AddAdvertisement(new Advertisement(GrpcServices.DisklessUpdater, Program.GrpcPort, "http"));
         // Listening is not awaited, so host startup continues while it runs.
         _advertisementService.ListenAsync(_lifetime.Token).Forget();
         await _advertisementService.AnnounceAsync(_lifetime.Token);
     }
 
-    public async Task StopAsync(CancellationToken cancellationToken)
+    public Task StopAsync(CancellationToken cancellationToken)
     {
         _lifetime.Cancel();
-        await Task.CompletedTask;
+        return Task.CompletedTask;
     }
 }
