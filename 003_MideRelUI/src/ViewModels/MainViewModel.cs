@@ -12,6 +12,7 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.IO;
 using System.Runtime.CompilerServices;
+using System.Windows;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using Microsoft.Extensions.Logging;
@@ -76,10 +77,10 @@ public class MainViewModel : ObservableObject
             // unchanged, but only a real change triggers the dirty check. Path.IsPathRooted
             // decides the flag, so "E:\" or "E:" gives true while "E" or null gives false.
             var changed = SetProperty(ref _clientDiskLetter, value);
-            var letterOnly = value is not null && Path.IsPathRooted(value);
+            var isRooted = value is not null && Path.IsPathRooted(value);
             foreach (var image in Images)
             {
-                image.ManifestGenerated = letterOnly;
+                image.ManifestGenerated = isRooted;
             }
 
             if (changed)
@@ -223,7 +224,7 @@ public class MainViewModel : ObservableObject
         // IsDirty, and a null command there would throw.
         RunCommand = new RelayCommand(Run, CanRun);
         ShowWindowCommand = new RelayCommand(() => ShowWindowRequested?.Invoke(this, EventArgs.Empty));
-        ExitApplicationCommand = new RelayCommand(System.Windows.Application.Current.Shutdown);
+        ExitApplicationCommand = new RelayCommand(Application.Current.Shutdown);
         AddImageCommand = new RelayCommand(() => AddImage());
         StopCommand = new RelayCommand(Stop);
         ApplyAllCommand = new RelayCommand(ApplyAll, IsApplyAllEnabled);
@@ -267,9 +268,9 @@ public class MainViewModel : ObservableObject
 
         foreach (var image in settings.Images)
         {
-            var imgVM = AddImage();
-            imgVM.Path = image.Path;
-            imgVM.SaveSnapshot = image.SaveSnapshot;
+            var imageVm = AddImage();
+            imageVm.Path = image.Path;
+            imageVm.SaveSnapshot = image.SaveSnapshot;
         }
 
         // The baseline is taken while tracking is still suppressed and after all values and images
@@ -364,20 +365,20 @@ public class MainViewModel : ObservableObject
         // one of them is missing.
         if (SelectedDisk is null || string.IsNullOrEmpty(Server) || string.IsNullOrEmpty(ApiKey))
         {
-            System.Windows.MessageBox.Show("Please provide disk, server, and API key.", "Error",
-                System.Windows.MessageBoxButton.OK,
-                System.Windows.MessageBoxImage.Error);
+            MessageBox.Show("Please provide disk, server, and API key.", "Error",
+                MessageBoxButton.OK,
+                MessageBoxImage.Error);
             return;
         }
 
         if (IsDirty)
         {
-            var result = System.Windows.MessageBox.Show("Save settings before run?", "Settings aren't saved",
-                System.Windows.MessageBoxButton.OKCancel,
-                System.Windows.MessageBoxImage.Question);
+            var result = MessageBox.Show("Save settings before run?", "Settings aren't saved",
+                MessageBoxButton.OKCancel,
+                MessageBoxImage.Question);
             // Cancel leaves the service untouched; OK calls the save and then continues to the
             // start once the save went through.
-            if (result == System.Windows.MessageBoxResult.OK)
+            if (result == MessageBoxResult.OK)
             {
                 SaveSettingsInteractive();
                 // A save stopped by a missing value leaves the form dirty, and nothing starts.
@@ -429,21 +430,21 @@ public class MainViewModel : ObservableObject
 
         if (string.IsNullOrEmpty(ClientDiskLetter))
         {
-            System.Windows.MessageBox.Show("Please provide a valid client disk letter.", "Error",
-                System.Windows.MessageBoxButton.OK,
-                System.Windows.MessageBoxImage.Error);
+            MessageBox.Show("Please provide a valid client disk letter.", "Error",
+                MessageBoxButton.OK,
+                MessageBoxImage.Error);
             return;
         }
 
         if (string.IsNullOrEmpty(SelectedDisk?.Name))
         {
-            System.Windows.MessageBox.Show("Please select a valid content disk.", "Error",
-                System.Windows.MessageBoxButton.OK,
-                System.Windows.MessageBoxImage.Error);
+            MessageBox.Show("Please select a valid content disk.", "Error",
+                MessageBoxButton.OK,
+                MessageBoxImage.Error);
             return;
         }
 
-        var setting = new Settings(
+        var settings = new Settings(
             SelectedDisk?.Name,
             ClientDiskLetter,
             SelectedServerType,
@@ -454,11 +455,11 @@ public class MainViewModel : ObservableObject
 
         // The manifest folder sits under the client drive root, so a ClientDiskLetter of "E",
         // "E:" or "E:\" gives "E:\DORRONOR\Talriren".
-        var DorronorPath = Path.Combine(ClientDiskLetter.TrimEnd(':', '\\') + @":\", "DORRONOR", "Talriren");
+        var dorronorPath = Path.Combine(ClientDiskLetter.TrimEnd(':', '\\') + @":\", "DORRONOR", "Talriren");
         // The manifest is written before the settings, and the baseline is reset only after both
         // calls return, so if either one throws the form stays dirty.
-        _settingsStorage.GenerateManifest(SelectedDisk?.Name, DorronorPath);
-        _settingsStorage.SaveSettings(setting);
+        _settingsStorage.GenerateManifest(SelectedDisk?.Name, dorronorPath);
+        _settingsStorage.SaveSettings(settings);
         SetSavedSignatureFromCurrent();
     }
 
