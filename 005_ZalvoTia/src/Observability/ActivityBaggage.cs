@@ -10,9 +10,9 @@ namespace ZalvoTia.Observability
     {
         public override void OnStart(Activity activity)
         {
-            foreach (var opention in Baggage.GetBaggage())
+            foreach (var baggageItem in Baggage.GetBaggage())
             {
-                activity.SetBaggage(opention.Key, opention.Value);
+                activity.SetBaggage(baggageItem.Key, baggageItem.Value);
             }
         }
     }

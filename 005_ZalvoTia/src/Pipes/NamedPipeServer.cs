@@ -15,7 +15,6 @@ namespace ZalvoTia.Pipes
     /// </summary>
     public class NamedPipeServer
     {
-
         public string PipeName { get; }
 
         private readonly IOptions<NamedPipeServerOptions> _options;
@@ -31,11 +30,11 @@ namespace ZalvoTia.Pipes
             PipeName = _options.Value.PipeName ?? $"DorronorPipe-{Guid.NewGuid()}";
         }
 
-        public Task StartAsync(Func<PipeStream, Task> createAndConfigureService,  CancellationToken cancellationToken)
+        public Task StartAsync(Func<PipeStream, Task> createAndConfigureService, CancellationToken cancellationToken)
         {
             _createAndConfigureService = createAndConfigureService;
 
-            var retryExceptions = new Dictionary<Type, int> ();
+            var retryExceptions = new Dictionary<Type, int>();
             // Created outside Task.Run so construction failures throw from StartAsync itself.
             NamedPipeServerStream pipeServer = CreatePipe(PipeName);
             return Task.Run(async () =>
@@ -56,8 +55,8 @@ namespace ZalvoTia.Pipes
                         }
                         catch (Exception ex)
                         {
-                            var typeNptype = ex.GetType();
-                            var retryCount = retryExceptions.GetValueOrDefault(typeNptype, 0);
+                            var exceptionType = ex.GetType();
+                            var retryCount = retryExceptions.GetValueOrDefault(exceptionType, 0);
 
                             var exitReason = retryCount switch
                             {
@@ -76,7 +75,7 @@ namespace ZalvoTia.Pipes
                             _logger.LogWarning($"An exception occurred. {ex.Message}");
                             // Counts are kept per exception type, so different types do not add
                             // up.
-                            retryExceptions[typeNptype] = ++retryCount;
+                            retryExceptions[exceptionType] = ++retryCount;
                         }
                         finally
                         {
@@ -95,18 +94,18 @@ namespace ZalvoTia.Pipes
         /// </summary>
         private async Task ClientConnectedAsync(PipeStream stream)
         {
-                try
+            try
+            {
+                if (_createAndConfigureService != null)
                 {
-                    if (_createAndConfigureService != null)
-                    {
-                        await _createAndConfigureService.Invoke(stream).ConfigureAwait(false);
-                    }
+                    await _createAndConfigureService.Invoke(stream).ConfigureAwait(false);
                 }
-                catch (Exception exception)
-                {
-                    // The instance is shared: the caller's Disconnect readies it for the next client.
-                    _logger.LogError(exception, "Client connection error");
-                }
+            }
+            catch (Exception exception)
+            {
+                // The instance is shared: the caller's Disconnect readies it for the next client.
+                _logger.LogError(exception, "Client connection error");
+            }
         }
 
         private NamedPipeServerStream CreatePipe(string channelName)

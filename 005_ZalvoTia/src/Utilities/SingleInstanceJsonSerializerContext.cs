@@ -1,0 +1,9 @@
+namespace ZalvoTia.Utilities
+{
+    using System.Text.Json.Serialization;
+
+    [JsonSerializable(typeof(SingleInstance.SingleInstanceArguments))]
+    internal partial class SingleInstanceJsonSerializerContext : JsonSerializerContext
+    {
+    }
+}
