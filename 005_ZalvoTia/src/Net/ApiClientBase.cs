@@ -55,8 +55,7 @@ public abstract class ApiClientBase : IDisposable
     /// Starts Invalid, becomes Valid when a non-empty Token is set, and returns to Invalid when the
     /// server reports an invalid token.
     /// </summary>
-    public TokenState TokenState
-    { get; private set; } = TokenState.Invalid;
+    public TokenState TokenState { get; private set; } = TokenState.Invalid;
 
     /// <summary>
     /// Scheme of the Authorization header that carries Token.
@@ -136,7 +135,7 @@ public abstract class ApiClientBase : IDisposable
     public async Task DownloadFileAsync(string fileUrl, string savePath, CancellationToken cancellationToken)
     {
         var response = await httpClient.GetAsync(fileUrl, cancellationToken).ConfigureAwait(false);
-        ensureSuccessStatusCode(response.IsSuccessStatusCode, response.StatusCode, null);
+        EnsureSuccessStatusCode(response.IsSuccessStatusCode, response.StatusCode, null);
 
         cancellationToken.ThrowIfCancellationRequested();
         // Create truncates an existing file, so a shorter download leaves no tail of the old one.
@@ -168,7 +167,7 @@ public abstract class ApiClientBase : IDisposable
 
         if (httpCompletionOption == HttpCompletionOption.ResponseHeadersRead)
         {
-            ensureSuccessStatusCode(response.IsSuccessStatusCode, response.StatusCode, null);
+            EnsureSuccessStatusCode(response.IsSuccessStatusCode, response.StatusCode, null);
         }
 
         return response;
@@ -179,18 +178,18 @@ public abstract class ApiClientBase : IDisposable
         var response = await SendAsync(request, HttpCompletionOption.ResponseContentRead, isAuthRequired, cancellationToken).ConfigureAwait(false);
 
         cancellationToken.ThrowIfCancellationRequested();
-        string response_string = null;
+        string responseString = null;
         if (response.Content != null)
         {
-            response_string = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
+            responseString = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
         }
         cancellationToken.ThrowIfCancellationRequested();
 
         // The status is checked only after the body is read, so the server's error details reach
         // the thrown exception.
-        ensureSuccessStatusCode(response.IsSuccessStatusCode, response.StatusCode, response_string);
+        EnsureSuccessStatusCode(response.IsSuccessStatusCode, response.StatusCode, responseString);
 
-        return response_string;
+        return responseString;
     }
 
     protected async Task<string> GetAsync(string endpoint, bool isAuthRequired = true, CancellationToken cancellationToken = default)
@@ -309,7 +308,7 @@ public abstract class ApiClientBase : IDisposable
     /// InvalidTokenException. Any other parsed error throws NoPermissionException carrying its
     /// message, and a null parse result throws it without one.
     /// </summary>
-    private void ensureSuccessStatusCode(bool isSuccessStatusCode, HttpStatusCode statusCode, string content)
+    private void EnsureSuccessStatusCode(bool isSuccessStatusCode, HttpStatusCode statusCode, string content)
     {
         if (!isSuccessStatusCode)
         {

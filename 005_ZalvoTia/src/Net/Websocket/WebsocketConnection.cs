@@ -175,23 +175,23 @@ public sealed class WebsocketConnection : IAsyncDisposable
                 }
             }
 
-	    // Checked before the delay, so a stop during connect or receive exits at once without
-	    // logging a reconnect.
-	    if (cancellationToken.IsCancellationRequested)
-		    break;
+            // Checked before the delay, so a stop during connect or receive exits at once without
+            // logging a reconnect.
+            if (cancellationToken.IsCancellationRequested)
+                break;
 
             _logger.LogInformation("Reconnecting in {DelayMs} ms", _options.ReconnectDelayMs);
-		
-	    try
-	    {
-		    // A cancellation during this wait ends the worker; this is how StopAsync ends it
-		    // between attempts.
-		    await Task.Delay(_options.ReconnectDelayMs, cancellationToken).ConfigureAwait(false);
-	    }
-	    catch (OperationCanceledException)
-	    {
-		    break;
-	    }
+
+            try
+            {
+                // A cancellation during this wait ends the worker; this is how StopAsync ends it
+                // between attempts.
+                await Task.Delay(_options.ReconnectDelayMs, cancellationToken).ConfigureAwait(false);
+            }
+            catch (OperationCanceledException)
+            {
+                break;
+            }
         }
     }
 
@@ -258,7 +258,7 @@ public sealed class WebsocketConnection : IAsyncDisposable
             }
         }
     }
-	
+
     /// <summary>
     /// Returns true once the socket is Open, and false on any failure, including 403 and
     /// cancellation; after false, RunAsync waits and calls again. A socket that has closed or is
