@@ -75,7 +75,7 @@ namespace ZalvoTia.Net.Discovery
             _multicastClient = client;
             _logger = loggerFactory.CreateLogger<AdvertisementService>();
             // Subscribing here means search requests are answered once ListenAsync is running.
-            _multicastClient.DataReceived += _discoveryClient_DataReceived;          
+            _multicastClient.DataReceived += MulticastClient_DataReceived;
             _logger.LogDebug("Created on {BindingEndpoint} with multicast group {MulticastEndpoint}", client.BindingEndpoint, client.MulticastEndpoint);
             _protocolVersion = protocolVersion;
         }
@@ -103,7 +103,7 @@ namespace ZalvoTia.Net.Discovery
         /// <returns></returns>
         public Task AnnounceAsync(CancellationToken ct)
         {
-            var _ = Task.Run(async () =>
+            _ = Task.Run(async () =>
             {
                 _logger.LogInformation("[{MulticastEndpoint}] ANN {ServiceName} provides: {ProvidedServices}",
                     _multicastClient.MulticastEndpoint, ServiceName, Advertisements.Select(x => x.ServiceName).ToArray());
@@ -113,7 +113,7 @@ namespace ZalvoTia.Net.Discovery
                 {
                     // The JSON is only rebuilt while the cache is empty.
                     LazySerializeAnnounce();
-                    _logger.LogDebug("[{_multicastClient.MulticastEndpoint}] ANN {ServiceName} provides: {ProvidedServices}",
+                    _logger.LogDebug("[{MulticastEndpoint}] ANN {ServiceName} provides: {ProvidedServices}",
                         _multicastClient.MulticastEndpoint, ServiceName, Advertisements.Select(x => x.ServiceName).ToArray());
                     _logger.LogDebug("[{MulticastEndpoint}] Sent announcement packet: {SerializedAnnounce}", _multicastClient.MulticastEndpoint, _serializedAnnounce);
                     var buffer = Encoding.UTF8.GetBytes(_serializedAnnounce);
@@ -163,7 +163,7 @@ namespace ZalvoTia.Net.Discovery
         /// Replies to search requests by unicasting the announcement back to the sender, but only
         /// for services present in Advertisements.
         /// </summary>
-        private void _discoveryClient_DataReceived(object? sender, DataReceivedEventArgs e)
+        private void MulticastClient_DataReceived(object? sender, DataReceivedEventArgs e)
         {
             // First, decode the data as a UTF8 string.
             var jsonString = Encoding.UTF8.GetString(e.Data);

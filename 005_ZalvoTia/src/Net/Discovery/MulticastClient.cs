@@ -1,6 +1,7 @@
 using Microsoft.Extensions.Logging;
 using ZalvoTia.Net.Discovery.Model;
 using System.Net;
+using System.Net.NetworkInformation;
 using System.Net.Sockets;
 using System.Threading;
 
@@ -45,7 +46,7 @@ public class MulticastClient : IDisposable
         _multicastEndpoint = multicastEndpoint;
         _logger = logger;
         _bindingEndpoint = bindingAddress != null ? new IPEndPoint(bindingAddress, bindingPort ?? _multicastEndpoint.Port) : new IPEndPoint(IPAddress.Loopback, bindingPort ?? _multicastEndpoint.Port);
-        this._udp = new UdpClient();
+        _udp = new UdpClient();
     }
 
     /// <summary>
@@ -70,12 +71,12 @@ public class MulticastClient : IDisposable
     {
         if (!_udp.Client.IsBound)
         {
-            _initUdpMulticast();
+            InitUdpMulticast();
         }
 
         // The span is copied to an array because an async method cannot hold a span across an
         // await.
-        return _sendMulticastAsync(data.ToArray());
+        return SendMulticastCoreAsync(data.ToArray());
     }
 
     public virtual Task SendUnicastAsync(IPEndPoint endpoint, byte[] data)
@@ -95,7 +96,7 @@ public class MulticastClient : IDisposable
     /// </summary>
     public async Task ListenAsync(CancellationToken ct)
     {
-        _initUdpMulticast();
+        InitUdpMulticast();
 
         try
         {
@@ -136,7 +137,7 @@ public class MulticastClient : IDisposable
     /// With a specific binding address the group is joined on that address only. With IPAddress.Any
     /// it is joined once for each IPv4 interface that is up and has an IPv4 unicast address.
     /// </summary>
-    private void _initUdpMulticast()
+    private void InitUdpMulticast()
     {
         _udp.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.IpTimeToLive, true);
 
@@ -149,19 +150,19 @@ public class MulticastClient : IDisposable
             return;
         }
 
-        foreach (var n in System.Net.NetworkInformation.NetworkInterface.GetAllNetworkInterfaces()!)
+        foreach (var networkInterface in NetworkInterface.GetAllNetworkInterfaces()!)
         {
-            if (n.Supports(System.Net.NetworkInformation.NetworkInterfaceComponent.IPv4) && n.OperationalStatus == System.Net.NetworkInformation.OperationalStatus.Up)
+            if (networkInterface.Supports(NetworkInterfaceComponent.IPv4) && networkInterface.OperationalStatus == OperationalStatus.Up)
             {
-                var v4 = n.GetIPProperties().GetIPv4Properties();
+                var v4 = networkInterface.GetIPProperties().GetIPv4Properties();
                 // MulticastInterface takes an interface index in network byte order, hence
                 // HostToNetworkOrder.
                 _udp.Client.SetSocketOption(SocketOptionLevel.IP, SocketOptionName.MulticastInterface, IPAddress.HostToNetworkOrder(v4.Index));
-                var ipAddr = n.GetIPProperties().UnicastAddresses.FirstOrDefault(uni => uni.Address.AddressFamily == AddressFamily.InterNetwork)?.Address;
+                var ipAddr = networkInterface.GetIPProperties().UnicastAddresses.FirstOrDefault(uni => uni.Address.AddressFamily == AddressFamily.InterNetwork)?.Address;
 
                 if (ipAddr != null)
                 {
-                    _udp.JoinMulticastGroup(this._multicastEndpoint.Address, ipAddr);
+                    _udp.JoinMulticastGroup(_multicastEndpoint.Address, ipAddr);
                     _logger.LogDebug("Joined group {MulticastEndpoint} from address {LocalAddress}", _multicastEndpoint, ipAddr);
                 }
             }
@@ -173,7 +174,7 @@ public class MulticastClient : IDisposable
     /// the outgoing interface selected before each send. A failure on one interface is ignored so
     /// the rest still send.
     /// </summary>
-    private async Task _sendMulticastAsync(byte[] data)
+    private async Task SendMulticastCoreAsync(byte[] data)
     {
         _logger.LogDebug("MTX: {LocalEndPoint} => {MulticastEndpoint} {DataLength} bytes", _udp.Client.LocalEndPoint, _multicastEndpoint, data.Length);
 
@@ -183,13 +184,13 @@ public class MulticastClient : IDisposable
             return;
         }
 
-        var allInterfaces = System.Net.NetworkInformation.NetworkInterface.GetAllNetworkInterfaces();
+        var allInterfaces = NetworkInterface.GetAllNetworkInterfaces();
 
-        foreach (var n in allInterfaces)
+        foreach (var networkInterface in allInterfaces)
         {
-            if (n.Supports(System.Net.NetworkInformation.NetworkInterfaceComponent.IPv4) && n.OperationalStatus == System.Net.NetworkInformation.OperationalStatus.Up)
+            if (networkInterface.Supports(NetworkInterfaceComponent.IPv4) && networkInterface.OperationalStatus == OperationalStatus.Up)
             {
-                var v4 = n.GetIPProperties().GetIPv4Properties();
+                var v4 = networkInterface.GetIPProperties().GetIPv4Properties();
                 _udp.Client.SetSocketOption(SocketOptionLevel.IP, SocketOptionName.MulticastInterface, IPAddress.HostToNetworkOrder(v4.Index));
 
                 try

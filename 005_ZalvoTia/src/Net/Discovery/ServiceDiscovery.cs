@@ -3,6 +3,7 @@ using ZalvoTia.Net.Discovery.Model;
 using System.Collections.Concurrent;
 using System.Net;
 using System.Net.Sockets;
+using System.Text;
 using System.Text.Json;
 
 namespace ZalvoTia.Net.Discovery;
@@ -46,10 +47,10 @@ public class ServiceDiscovery
     public ServiceDiscovery(MulticastClient multicastClient, ILoggerFactory loggerFactory, string minVersion = "")
     {
         _logger = loggerFactory.CreateLogger<ServiceDiscovery>();
-        this._discoveryClient = new MulticastClient(multicastClient.MulticastEndpoint, loggerFactory.CreateLogger<MulticastClient>(), multicastClient.BindingEndpoint.Address, bindingPort: 0);
-        _discoveryClient.DataReceived += _multicastClient_DataReceived;
+        _discoveryClient = new MulticastClient(multicastClient.MulticastEndpoint, loggerFactory.CreateLogger<MulticastClient>(), multicastClient.BindingEndpoint.Address, bindingPort: 0);
+        _discoveryClient.DataReceived += MulticastClient_DataReceived;
         _announcementListenerClient = multicastClient;
-        _announcementListenerClient.DataReceived += _multicastClient_DataReceived;
+        _announcementListenerClient.DataReceived += MulticastClient_DataReceived;
         _minVersion = minVersion == string.Empty ? new Version(0, 0) : Version.Parse(minVersion!);
     }
 
@@ -63,16 +64,16 @@ public class ServiceDiscovery
         return new ServiceDiscovery(AdvertisementService.DefaultEndpoint, loggerFactory, minVersion);
     }
 
-    private void _multicastClient_DataReceived(object? sender, DataReceivedEventArgs e)
+    private void MulticastClient_DataReceived(object? sender, DataReceivedEventArgs e)
     {
-        var json = System.Text.Encoding.UTF8.GetString(e.Data);
+        var json = Encoding.UTF8.GetString(e.Data);
 
-        Announcement ann;
+        Announcement announcement;
         Version version;
 
         try
         {
-            ann = JsonSerializer.Deserialize(json, DiscoveryJsonSerializationContext.Default.Announcement)!;
+            announcement = JsonSerializer.Deserialize(json, DiscoveryJsonSerializationContext.Default.Announcement)!;
         }
         catch (Exception ex)
         {
@@ -80,7 +81,7 @@ public class ServiceDiscovery
             return;
         }
 
-        if (ann?.Operation != "Announcement")
+        if (announcement?.Operation != "Announcement")
         {
             _logger.LogDebug("Not announcement packet discarded");
             return;
@@ -88,7 +89,7 @@ public class ServiceDiscovery
 
         // A missing or unparsable version counts as 0.0, so it passes only when the minimum is
         // 0.0.
-        if (string.IsNullOrEmpty(ann.Version) || !Version.TryParse(ann.Version, out version!))
+        if (string.IsNullOrEmpty(announcement.Version) || !Version.TryParse(announcement.Version, out version!))
         {
             version = new Version(0, 0);
         }
@@ -100,7 +101,7 @@ public class ServiceDiscovery
             return;
         }
 
-        foreach (var adv in ann.Advertisements)
+        foreach (var adv in announcement.Advertisements)
         {
             bool expected;
             // Another DiscoverAsync call may add names while this runs on a receive thread.
@@ -114,8 +115,8 @@ public class ServiceDiscovery
                 // The sender's address fills the endpoint only when the advertisement has no
                 // address of its own.
                 adv.UpdateEndpoint(e.RemoteEndpoint.Address.ToString());
-                _logger.LogDebug("Discovered {Service}/{ServiceName} service at '{Endpoint}' endpoint", ann.Service, adv.ServiceName, adv.Endpoint);
-                ServiceDiscovered?.Invoke(this, new ServiceDiscoveredEventArgs(adv, ann.Service!, ann.SessionId!));
+                _logger.LogDebug("Discovered {Service}/{ServiceName} service at '{Endpoint}' endpoint", announcement.Service, adv.ServiceName, adv.Endpoint);
+                ServiceDiscovered?.Invoke(this, new ServiceDiscoveredEventArgs(adv, announcement.Service!, announcement.SessionId!));
             }
         }
     }
@@ -142,10 +143,8 @@ public class ServiceDiscovery
     /// </summary>
     public Task DiscoverAsync(CancellationToken ct)
     {
-        Task t;
-
         _logger.LogInformation("Started {ExpectedServices} service discovery", ExpectedServices.ToArray());
-        t = _discoveryClient.ListenAsync(ct);
+        var listenTask = _discoveryClient.ListenAsync(ct);
 
         if (_announcementListenerClient != null)
         {
@@ -157,10 +156,10 @@ public class ServiceDiscovery
             var req = new SearchRequest(name);
 
             var json = JsonSerializer.Serialize(req, DiscoveryJsonSerializationContext.Default.SearchRequest);
-            var data = System.Text.Encoding.UTF8.GetBytes(json);
+            var data = Encoding.UTF8.GetBytes(json);
             _discoveryClient.SendMulticastAsync(data);
         }
 
-        return t;
+        return listenTask;
     }
 }
