@@ -111,7 +111,7 @@ public class Program
         // CacheUpdateService later overwrites ApiKey and Endpoint on the bound
         // WorkstationBootApiClient options at runtime.
         builder.Services.Configure<AppOptions>(builder.Configuration.GetSection(AppOptions.SectionName));
-        builder.Services.Configure<WorkstationBootApiClientOptions>(builder.Configuration.GetSection("WorkstationBootApiClient"));
+        builder.Services.Configure<WorkstationBootApiClientOptions>(builder.Configuration.GetSection(WorkstationBootApiClientOptions.SectionName));
 
         builder.Services.AddHttpClient();
 
